@@ -1,0 +1,657 @@
+using System;
+
+namespace DranoLor
+{
+    public partial class ATProc
+    {
+        #region PUB
+
+        private const UInt32 ATPROC_RECV_LEN_MAX = 4096;
+        private SendBufdelegate g_fSendDeal = null;
+        private ParamInfo[] g_astParamInfo;
+        private ATProcFind g_stAtpsFindDeal = null;
+        private ParamDeal g_stParamDeal = null;
+
+        private DebugMsgOut g_OutMsg;
+
+        private UInt32 g_ucAtCmdSendDly=0;
+
+        private ATPS_Deal g_stCallBackRetDeal = null;
+        private Int32 g_lCallBackRetTimeOutCnt=0;
+
+        //一个命令获取主动更新
+        private Byte[] g_aucModFlag = null;
+        private const UInt32 ATPS_CHK_CNT = 2048;
+        private UInt32 g_ulUpdateOneIndex = 0;
+        private Byte g_ucUpdateCmdFlag = 0;
+        private UInt32 g_ulUpdateOneCmdIndex=0;
+
+        #endregion
+
+        /// <summary>
+        /// Registers the line terminators, final-result words and known command names with the
+        /// finder. Replies are split and matched only against what is registered here, so a command
+        /// missing from stParamDeal is never parsed.
+        /// </summary>
+        public ATProc(SendBufdelegate fSend, ref ParamInfo[] astParamInfo, 
+            ref DebugMsgOut OutMsg, ref ParamDeal stParamDeal)
+        {
+            g_fSendDeal = fSend;
+
+
+            g_stAtpsFindDeal = new ATProcFind(AT_ChkCmdStrOk, AT_ChkRetStr);
+            g_OutMsg = OutMsg;
+            g_stParamDeal = stParamDeal;
+
+            g_stAtpsFindDeal.AddChkSeqStr("\r"); 
+            g_stAtpsFindDeal.AddChkSeqStr("\r\n");
+            g_stAtpsFindDeal.AddChkRetStr("OK");
+            g_stAtpsFindDeal.AddChkRetStr("ERR");
+            g_stAtpsFindDeal.AddChkRetStr("ERROR");
+            g_stAtpsFindDeal.AddChkStrAndType("+ERR", 1);
+
+            g_astParamInfo = astParamInfo;
+
+            stParamDeal.GetAllCmd(g_stAtpsFindDeal.AddChkCmdStr);
+
+            stParamDeal.GetAllOtherCmd(g_stAtpsFindDeal.AddChkOtherStr);
+        }
+
+        #region PROC
+        public void RegCallBackPlayPhoto(callbackPlayPhoto cbPlayPhoto)
+        {
+            if (null != g_stAtpsFindDeal)
+            {
+                g_stAtpsFindDeal.RegCallBackPhoto(cbPlayPhoto);
+            }
+        }
+
+        //当接收到数据时，查找对应命令
+        public void RecvDeal(Byte ch)
+        {
+            g_stAtpsFindDeal.RecvByte((Char)ch);
+        }
+
+        /// <summary>
+        /// Must be called once per 20 ms tick, because every count below is in ticks. While an
+        /// update pass is active, one set command goes out every 5 ticks (100 ms). The reply
+        /// callback is dropped once its tick countdown runs out.
+        /// </summary>
+        public void Time20msDeal()
+        {
+            //UpdateInfo
+            if (0 != g_ucUpdateCmdFlag)
+            {
+                g_ucAtCmdSendDly++;
+                if (5 <= g_ucAtCmdSendDly)
+                {
+                    g_ucAtCmdSendDly = 0;
+                    g_ucUpdateCmdFlag = AT_UpdateOneCmd();
+
+                }
+            }
+
+            // Zero means no countdown is running, so the counter is never decremented below zero.
+            if (0 != g_lCallBackRetTimeOutCnt)
+            {
+                g_lCallBackRetTimeOutCnt--;
+                if (0 == g_lCallBackRetTimeOutCnt)
+                {
+                    g_stCallBackRetDeal = null;
+                }
+            }
+
+
+        }
+        /// <summary>
+        /// Runs when a final-result string is matched. The pending reply callback fires at most
+        /// once and is then cleared, so a later OK cannot trigger it again.
+        /// </summary>
+        private void AT_ChkRetStr()
+        {
+            if (null != g_stCallBackRetDeal)
+            {
+                g_stCallBackRetDeal();
+                g_stCallBackRetDeal = null;
+            }
+
+        }
+
+        /// <summary>
+        /// Splits one received command line into tokens and stores its values. A token ends at '+',
+        /// ':', ',' or '\r', and the separator that opened it is kept in cRetType. Separators
+        /// inside double quotes do not split. Example: "+ABC2:5,\"x\"\r" gives tokens "", "ABC2",
+        /// "5", "\"x\"". The command is then ABC, channel 2, and the values are "5" and "x".
+        /// </summary>
+        private void AT_ChkCmdStrOk(char[] acSendBuf, UInt16 usLen)
+        {
+            Byte[] aucBuf = new Byte[usLen];
+            for (UInt16 i = 0; i < usLen; i++)
+            {
+                aucBuf[i] = (Byte)acSendBuf[i];
+            }
+
+            String szCMDRecv = ParamConvert.ByteArrToString(aucBuf, usLen);
+            g_OutMsg.DbgLevel(3, "Recv Cmd:{0}\r\n", szCMDRecv);
+
+            String[] ppRetPtr = new String[128];
+            Char[] cRetType = new Char[128];
+            UInt32 ulRetCount = 0;
+
+            Char[] FlagType = new Char[]{'+',':',',','\r'};
+            UInt32 ulFlagTypen = 4;
+
+            Byte[] szOneStrBuf = new Byte[1024];
+            UInt32 ulOneStrBufCount = 0;
+
+            byte g_ucSingeStart = 0;
+            byte g_ucSingeStartMod = 0;
+
+            UInt32 g_ulSingeCharCnt = 0;
+            for (UInt16 i = 0; i < usLen; i++)
+            {
+                // A quote toggles quoted mode. A quoted run longer than 128 characters ends quoted
+                // mode, so an unmatched quote cannot swallow the rest of the line.
+                if ('\"' == acSendBuf[i])
+                {
+                    if (0 == g_ucSingeStartMod )
+                    {
+                        g_ucSingeStartMod = 1;
+                        g_ulSingeCharCnt = 0;
+                        g_ucSingeStart = 1;
+                    }
+                    else
+                    {
+                        g_ucSingeStartMod = 0;
+                        g_ulSingeCharCnt = 0;
+                        g_ucSingeStart = 0;
+                    }
+                }
+                else
+                {
+                    if (0 != g_ucSingeStartMod)
+                    {
+                        g_ulSingeCharCnt++;
+                        if (128 <= g_ulSingeCharCnt)
+                        {
+                            g_ulSingeCharCnt = 0;
+                            g_ucSingeStartMod = 0;
+                            g_ucSingeStart = 0;
+                        }
+                    }
+                }
+           
+
+
+                // Characters beyond 1024 in one token are dropped, and the token is truncated.
+                if (ulOneStrBufCount < 1024)
+                {
+                    szOneStrBuf[ulOneStrBufCount++] = (Byte)acSendBuf[i];
+            
+                }
+
+                if (0 == g_ucSingeStart)
+                {
+                    for (UInt32 j = 0; j < ulFlagTypen; j++)
+                    {
+                        if (acSendBuf[i] == FlagType[j])
+                        {
+                            if (0 == ulRetCount)
+                            {
+                                cRetType[ulRetCount] = '\0';
+                            }
+
+                            // The buffer still holds the separator as its last byte, so it is cut
+                            // off here. A buffer holding only the separator yields an empty token.
+                            if (1 < ulOneStrBufCount)
+                            {
+                                //string
+                                ppRetPtr[ulRetCount] = ParamConvert.ByteArrToString(szOneStrBuf, ulOneStrBufCount - 1);
+                            }
+                            else
+                            {
+                                ppRetPtr[ulRetCount] = "";
+                            }
+
+                            ulRetCount++;
+                            //Create New
+                            cRetType[ulRetCount] = acSendBuf[i];
+                            ppRetPtr[ulRetCount] = "";
+                            ulOneStrBufCount = 0;
+                            break;
+                        }
+                    }
+
+                }
+
+
+            }
+
+            if (0 != ulRetCount)
+            {
+                UInt32 ulChkIndex = 0;
+                Int32 i;
+                //Debug Out
+                for (i = 0; i < ulRetCount; i++)
+                {
+                    g_OutMsg.DbgLevel(3, "SUB{0}:({1}){2}\r\n", i, cRetType[i], ppRetPtr[i]);
+                }
+
+                // The command name is the first token opened by '+'. If there is none, token 0 is
+                // used.
+                for (i = 0; i < ulRetCount; i++)
+                {
+                    if ('+' == cRetType[i])
+                    {
+                        break;
+                    }
+                }
+                if (i != ulRetCount)
+                {
+                    ulChkIndex = (UInt32)i;
+                }
+
+                //执行该命令
+                Byte ucChn=0;
+                Byte ucTemp=0;
+
+                Byte[] pszStrBuf;
+                pszStrBuf = ParamConvert.GetByteBufFromStr(ppRetPtr[ulChkIndex]);
+                String szCmdMake;
+                String szValue;
+
+                if ((0 != pszStrBuf.Length) && (48 <= pszStrBuf[pszStrBuf.Length - 1])
+                    && (57 >= pszStrBuf[pszStrBuf.Length - 1]))
+                {
+                    Int32 lCntTmp = 0;
+                    // Counts trailing digits of the name as the channel number. Index 0 is never
+                    // examined, so at least one leading character always stays in the name.
+                    for (i = pszStrBuf.Length - 1; 0 != i; i--)
+                    {
+                        if ((48 <= pszStrBuf[i]) && (57 >= pszStrBuf[i]))
+                        {
+                            lCntTmp++;
+                        }
+                        else
+                        {
+                            break;
+                        }
+                    }
+
+                    ucChn = 0;
+                    // The channel accumulates in a byte, so values above 255 wrap.
+                    for (UInt32 ii = (UInt32)(i + 1); ii < pszStrBuf.Length; ii++)
+                    {
+                        ucChn *= 10;
+                        ucChn += (Byte)(pszStrBuf[ii] - 48);
+                    }
+
+                    szCmdMake = ParamConvert.ByteArrToString(pszStrBuf, (UInt32)(i + 1));
+
+                }
+                else
+                {
+                    // With no trailing digits, the name is used whole. A parameter whose ucChnType
+                    // is 1 carries its channel in the next token instead. Byte.Parse throws if
+                    // that token is not a number from 0 to 255. In that case value numbering
+                    // starts at 1 rather than 0.
+                    szCmdMake = ppRetPtr[ulChkIndex];
+
+                    //ChkPhotoCmd
+                    ParamInfo pstParamInfoTemp = g_stParamDeal.GetParamInfo(szCmdMake);
+                    if (null != pstParamInfoTemp)
+                    {
+                        if (0 != pstParamInfoTemp.ucChnType)
+                        {
+                            if (1 == pstParamInfoTemp.ucChnType)
+                            {
+                                ulChkIndex++;
+                                //have port
+                                ucChn = Byte.Parse(ppRetPtr[ulChkIndex]);
+
+                                ucTemp++;
+                            }
+                        }
+                    }
+
+                    
+                }
+
+                // Every token after the command (and channel) is a value, numbered by ucTemp in
+                // order of arrival.
+                ulChkIndex++;
+                //parse Param
+                for (; ulChkIndex < ulRetCount; ulChkIndex++)
+                {
+                    if (0 != ppRetPtr[ulChkIndex].Length)
+                    {
+                        // Only a token both starting and ending with a quote is unquoted. A lone
+                        // quote is kept as it is.
+                        if ('\"' == ppRetPtr[ulChkIndex][0])
+                        {
+                            if ('\"' == ppRetPtr[ulChkIndex][ppRetPtr[ulChkIndex].Length - 1])
+                            {
+                                pszStrBuf = ParamConvert.GetByteBufFromStr(ppRetPtr[ulChkIndex]);
+
+                                Byte[] pszStrBufNew = new Byte[pszStrBuf.Length - 2];
+                                for (int ii=0; ii<pszStrBufNew.Length; ii++)
+                                {
+                                    pszStrBufNew[ii] = pszStrBuf[ii+1];
+                                }
+                               
+
+                                szValue = ParamConvert.ByteArrToString(pszStrBufNew, (UInt32)pszStrBufNew.Length);
+                            }
+                            else
+                            {
+                                szValue = ppRetPtr[ulChkIndex];
+                            }
+                        }
+                        else
+                        {
+                            szValue = ppRetPtr[ulChkIndex];
+                        }
+                    }
+                    else
+                    {
+                        szValue = "";
+                    }
+                    
+                    g_stParamDeal.UpdateValue(szCmdMake, ucTemp, ucChn, szValue);
+                    ucTemp++;
+                }
+                
+           
+            }
+        }
+
+
+        private void AT_Send(Byte[] aucBuf, UInt16 usLen)
+        {
+            if (null != g_fSendDeal)
+            {
+                 g_fSendDeal(aucBuf, usLen);
+            }
+        }
+
+        /// <summary>
+        /// Scans forward from StartIndex and stops at the first empty slot, which marks the end of
+        /// the table. On a match, StartIndex is moved to the hit and 1 is returned.
+        /// </summary>
+        private Byte SearchCmdIndex(String szCmd, Byte ucChn, ref Int32 StartIndex)
+        {
+            for(Int32 i=StartIndex; i<ATPS_CHK_CNT; i++)
+            {
+                if (null == g_astParamInfo[i])
+                {
+                    break;
+                }
+
+                if (szCmd == g_astParamInfo[i].szCmd)
+                {
+                    StartIndex = i;
+                    return 1;
+                }
+            }
+
+            return 0;
+        }
+
+        /// <summary>
+        /// Builds "AT+&lt;cmd&gt;=?\r". A null command sends plain "AT\r".
+        /// </summary>
+        public void AT_ReadCmdFormat(String szCmd)
+        {
+            String szSend = "";
+
+            szSend += "AT";
+
+            if (null != szCmd)
+            {
+                szSend += "+";
+                szSend += szCmd;
+                szSend += "=?";
+
+            }
+
+
+            szSend += "\r";
+
+            Byte[] aucBufNew = ParamConvert.GetByteBufFromStr(szSend);
+
+            g_OutMsg.DbgLevel(3, szSend);
+
+            AT_Send(aucBufNew, (UInt16)(aucBufNew.Length));
+
+        }
+
+        /// <summary>
+        /// Builds "AT+&lt;cmd&gt;?\r". A null command sends plain "AT\r".
+        /// </summary>
+        public void AT_ReadCmd(String szCmd)
+        {
+            String szSend = "";
+
+            szSend += "AT";
+
+            if (null != szCmd)
+            {
+                szSend += "+";
+                szSend += szCmd;
+                szSend += "?";
+            }
+
+
+
+            szSend += "\r";
+
+            Byte[] aucBufNew = ParamConvert.GetByteBufFromStr(szSend);
+
+            g_OutMsg.DbgLevel(3, szSend);
+
+            AT_Send(aucBufNew, (UInt16)(aucBufNew.Length));
+
+        }
+
+        /// <summary>
+        /// Builds "AT+&lt;cmd&gt;\r". A null command sends plain "AT\r".
+        /// </summary>
+        public void AT_RunCmd(String szCmd)
+        {
+            String szSend = "";
+
+            szSend += "AT";
+
+            if (null != szCmd)
+            {
+                szSend += "+";
+                szSend += szCmd;
+            }
+
+            szSend += "\r";
+
+            Byte[] aucBufNew = ParamConvert.GetByteBufFromStr(szSend);
+
+            g_OutMsg.DbgLevel(3, szSend);
+
+            AT_Send(aucBufNew, (UInt16)(aucBufNew.Length));
+
+        }
+
+        /// <summary>
+        /// Installs a one-shot callback for the next final-result string. The timeout is converted
+        /// to 20 ms ticks, e.g. 1000 ms gives 50. Anything under 100 ms is raised to 5 ticks. A
+        /// null callback leaves the current one in place.
+        /// </summary>
+        public void AT_SetRetCallBackDeal(ATPS_Deal cbRetDeal, Int32 TimeOutMs)
+        {
+            if (null != cbRetDeal)
+            {
+                g_stCallBackRetDeal = cbRetDeal;
+                if (TimeOutMs < 100)
+                {
+                    g_lCallBackRetTimeOutCnt = 5;
+                }
+                else
+                {
+                    g_lCallBackRetTimeOutCnt = TimeOutMs / 20;
+                }
+            }
+        }
+
+        public void AT_RunCmd(String szCmd, ATPS_Deal cbRetDeal)
+        {
+            AT_RunCmd(szCmd);
+            AT_SetRetCallBackDeal(cbRetDeal, 100);
+        }
+
+        /// <summary>
+        /// Builds "AT+&lt;cmd&gt;=p0,p1,...\r", e.g. "AT+X=1,2\r". ucCnt must not exceed
+        /// aszParam.Length. With no parameters the "=" is left out.
+        /// </summary>
+        public void AT_SetCmd(String szCmd, String[] aszParam,  Byte ucCnt)
+        {
+            String szSend = "";
+
+            szSend += "AT";
+
+            if (null != szCmd)
+            {
+                szSend += "+";
+                szSend += szCmd;
+                if ((null != aszParam) && (0 != ucCnt))
+                {
+                    szSend += "=";
+
+                    for (Byte i = 0; i < ucCnt; i++)
+                    {
+                        if (0 != i)
+                        {
+                            szSend += ",";
+                        }
+
+                        szSend += aszParam[i];
+
+                    }
+                }
+            }
+
+
+      
+            szSend += "\r";
+
+            Byte[] aucBufNew = ParamConvert.GetByteBufFromStr(szSend);
+
+            g_OutMsg.DbgLevel(3, szSend);
+
+            AT_Send(aucBufNew, (UInt16)(aucBufNew.Length));
+
+        }
+
+
+
+        /// <summary>
+        /// Takes a snapshot of every parameter's modified flag up to the first empty slot. The
+        /// update pass reads only this snapshot, so edits made during the pass wait for the next
+        /// one.
+        /// </summary>
+        private void AT_UpdateModFlag()
+        {
+            if (null == g_aucModFlag)
+            {
+                g_aucModFlag = new Byte[ATPS_CHK_CNT];
+            }
+            for (Int32 i = 0; i < ATPS_CHK_CNT; i++)
+            {
+                if (null == g_astParamInfo[i])
+                {
+                    break;
+                }
+                g_aucModFlag[i] = g_astParamInfo[i].ucModFlag;
+            }
+
+        }
+
+
+
+        /// <summary>
+        /// Clears the modified flag in the live table, not in the snapshot, for the parameter last
+        /// sent.
+        /// </summary>
+        private void CB_UpdateOneCmdRet()
+        {
+            if (g_ulUpdateOneIndex < ATPS_CHK_CNT)
+            {
+                g_astParamInfo[g_ulUpdateOneIndex].ucModFlag = 0;
+                g_OutMsg.DebugOut("Set Ok\r\n");
+
+            }
+        }
+
+        /// <summary>
+        /// Sends the set command for the next parameter that is writable, not manual, and marked
+        /// modified in the snapshot. The search starts from the stored index. Returns 1 when a
+        /// command was sent, and 0 when the table end or an empty slot is reached, which stops the
+        /// pass.
+        /// </summary>
+        private Byte AT_UpdateOneCmd()
+        {
+            UInt32 ulIndex = g_ulUpdateOneCmdIndex;
+
+            while (ulIndex < ATPS_CHK_CNT)
+            {
+                if (null == g_astParamInfo[ulIndex])
+                {
+                    return (0);
+                }
+
+                if (0 != g_astParamInfo[ulIndex].ucReadOnly)
+                {
+                    //readOnlu no
+                }
+                else
+                {
+
+
+                    if (0 == g_astParamInfo[ulIndex].ucManual)
+                    {
+                        //Need Active
+                        if (0 != g_aucModFlag[ulIndex])
+                        {
+                            AT_MakeSetCmd(g_astParamInfo[ulIndex].szCmd, g_astParamInfo[ulIndex].ucChn);
+                            g_ulUpdateOneIndex = ulIndex;
+                            AT_SetRetCallBackDeal(CB_UpdateOneCmdRet, 100);
+                            g_ulUpdateOneCmdIndex = ulIndex;
+                            return (1);
+                        }
+                    }
+
+                }
+
+
+                ulIndex++;
+            }
+
+            return (0);
+        }
+
+
+        /// <summary>
+        /// Starts an update pass. The snapshot must be taken before the flag is raised, because the
+        /// timer tick reads it.
+        /// </summary>
+        public void AT_UpdateAllCmd()
+        {
+            AT_UpdateModFlag();
+
+            g_ulUpdateOneCmdIndex = 0;
+
+            g_ucUpdateCmdFlag = 1;
+        }
+
+
+
+        #endregion
+
+    }
+}
