@@ -548,6 +548,74 @@ namespace DranoLor
 
         }
 
+        /// <summary>
+        /// Like AT_SetCmd, with one update-select flag per value: a value whose flag is 0 is sent
+        /// as an empty field, so the positions of the others stay.
+        /// </summary>
+        public void AT_SetCmdEx(String szCmd, String[] aszParam, Byte[] aucUpSel, Byte ucCnt)
+        {
+            String[] aszSend = new String[ucCnt];
+
+            for (Byte i = 0; i < ucCnt; i++)
+            {
+                if (0 != aucUpSel[i])
+                {
+                    aszSend[i] = aszParam[i];
+                }
+                else
+                {
+                    aszSend[i] = "";
+                }
+            }
+
+            AT_SetCmd(szCmd, aszSend, ucCnt);
+        }
+
+        /// <summary>
+        /// Builds the set command of one parameter from the table: every entry of szCmd on ucChn
+        /// puts its value at the position of its sub ID. The channel is written the way
+        /// AT_ChkCmdStrOk reads it back: ucChnType 0 appends it to the name ("AT+CMD2=v0,v1\r"),
+        /// ucChnType 1 sends it as the first value ("AT+CMD=2,v1,v2\r"), channel 0 leaves it out.
+        /// </summary>
+        public void AT_MakeSetCmd(String szCmd, Byte ucChn)
+        {
+            String[] aszParam = new String[256];
+            Byte ucCnt = 0;
+            String szSendCmd = szCmd;
+            Int32 lIndex = 0;
+
+            while (0 != SearchCmdIndex(szCmd, ucChn, ref lIndex))
+            {
+                ParamInfo stParamInfo = g_astParamInfo[lIndex];
+                lIndex++;
+
+                if (ucChn != stParamInfo.ucChn)
+                {
+                    continue;
+                }
+
+                aszParam[stParamInfo.ucSubId] = stParamInfo.szDefault;
+                if (ucCnt <= stParamInfo.ucSubId)
+                {
+                    ucCnt = (Byte)(stParamInfo.ucSubId + 1);
+                }
+
+                if (0 != ucChn)
+                {
+                    if (0 == stParamInfo.ucChnType)
+                    {
+                        szSendCmd = szCmd + ucChn.ToString();
+                    }
+                    else
+                    {
+                        aszParam[0] = ucChn.ToString();
+                    }
+                }
+            }
+
+            AT_SetCmd(szSendCmd, aszParam, ucCnt);
+        }
+
 
 
         /// <summary>
@@ -590,7 +658,7 @@ namespace DranoLor
 
         /// <summary>
         /// Sends the set command for the next parameter that is writable, not manual, and marked
-        /// modified in the snapshot. The search starts from the stored index. Returns 1 when a
+        /// modified in the snapshot. The search starts after the entry last sent. Returns 1 when a
         /// command was sent, and 0 when the table end or an empty slot is reached, which stops the
         /// pass.
         /// </summary>
@@ -621,7 +689,7 @@ namespace DranoLor
                             AT_MakeSetCmd(g_astParamInfo[ulIndex].szCmd, g_astParamInfo[ulIndex].ucChn);
                             g_ulUpdateOneIndex = ulIndex;
                             AT_SetRetCallBackDeal(CB_UpdateOneCmdRet, 100);
-                            g_ulUpdateOneCmdIndex = ulIndex;
+                            g_ulUpdateOneCmdIndex = ulIndex + 1;
                             return (1);
                         }
                     }

@@ -307,7 +307,7 @@ private string[] g_aszUnitParamControlType;
                     g_stATProc.AT_MakeSetCmd(szCmd, ucChn);
                     return;
                 default:
-                    g_OutMsg.DbgLevel(DBGLEVEL.INFO, "Not Find Active:{0}\r\n", szActive);
+                    g_OutMsg.DbgLevel(DebugMsgOut.DBG_LEVEL_INFO, "Not Find Active:{0}\r\n", szActive);
                     break;
             }
         }
