@@ -103,8 +103,8 @@ def test_card(n):
         row = bytearray()
         for x in range(w):
             col, cy = (x - left) // scale, (y - top) // scale
-            lit = (0 <= col and col % 4 < 3 and col // 4 < len(text) and 0 <= cy < 5 and
-                   x >= left and y >= top and '1' == DIGITS[text[col // 4]][cy * 3 + col % 4])
+            lit = (0 <= col < 4 * len(text) and col % 4 < 3 and 0 <= cy < 5 and
+                   '1' == DIGITS[text[col // 4]][cy * 3 + col % 4])
             row += b'\xff\xff\xff' if lit else b'\xa0\x40\x20'
         rows.append(bytes(row))
     data = b''.join(rows)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -49,13 +50,11 @@ namespace DranoLor.Tests
         /// <summary>
         /// Selects the node with this text as a user clicking it in the tree would.
         /// </summary>
-        public static TreeNode Select(MainForm f, string szText)
+        public static void Select(MainForm f, string szText)
         {
             TreeView tv = (TreeView)Get(f, "tvDriver");
-            TreeNode node = FindNode(tv.Nodes, szText);
-            tv.SelectedNode = node;
+            tv.SelectedNode = FindNode(tv.Nodes, szText);
             Application.DoEvents();
-            return node;
         }
 
         public static TreeNode FindNode(TreeNodeCollection nodes, string szText)
@@ -148,7 +147,7 @@ namespace DranoLor.Tests
             timer.Interval = 50;
             timer.Tick += (s, e) =>
             {
-                foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (f.Modal)
                     {
@@ -167,14 +166,6 @@ namespace DranoLor.Tests
                 timer.Dispose();
             }
             return boxes;
-        }
-
-        static IEnumerable<Form> Cast(this FormCollection forms)
-        {
-            foreach (Form f in forms)
-            {
-                yield return f;
-            }
         }
 
         static string AllText(Control c)
