@@ -91,6 +91,8 @@ namespace DranoLor.Tests
         public void DebugWindowShowsTextOrHexAndCatchesCheckedKeywords()
         {
             DebugInfo dbg = (DebugInfo)Get(f, "g_formDebugInfo");
+            ((Timer)Get(dbg, "timer1")).Enabled = false;
+            Set(dbg, "g_lUpdateTickCnt", 0);
             Control rich = (Control)Get(dbg, "richtbDebug");
             Control side = (Control)Get(dbg, "tbSelectText");
             dbg.g_barrCatch[0] = false;
