@@ -3,11 +3,14 @@
  * raises SerialPort.DataReceived. It loads the built exe, raises DataReceived (through SerialPort's
  * internal OnDataReceived) on each open SerialPort field of the program's open forms whenever
  * bytes wait, as Windows does, and runs the program's own entry point on its main thread.
+ * Before that it assigns each of the program's settings its own value: Mono's settings provider
+ * writes a setting still at its default as an empty value on Save(), and reads it back as "".
  *
  *     MONO_PATH=<output folder> mono SerialEventHost.exe DranoLor.exe
  */
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO.Ports;
 using System.Reflection;
 using System.Threading;
@@ -55,6 +58,17 @@ static class SerialEventHost
     static void Main(string[] argv)
     {
         Assembly program = Assembly.LoadFrom(argv[0]);
+        foreach (Type type in program.GetTypes())
+        {
+            if (typeof(ApplicationSettingsBase).IsAssignableFrom(type))
+            {
+                ApplicationSettingsBase settings = (ApplicationSettingsBase)type.GetProperty("Default").GetValue(null, null);
+                foreach (SettingsProperty property in settings.Properties)
+                {
+                    settings[property.Name] = settings[property.Name];
+                }
+            }
+        }
         Thread events = new Thread(RaiseDataReceived);
         events.IsBackground = true;
         events.Start();

@@ -12,7 +12,7 @@ out="$root/src/bin/Debug/net48"
 
 dotnet build "$root/src" -nologo -v q
 gcc -shared -fPIC -o "$out/stubs.so" "$root/stubs/ptyserial.c" "$root/stubs/winpath.c" -ldl
-mcs -nologo -out:"$out/SerialEventHost.exe" -r:System.Windows.Forms "$root/stubs/SerialEventHost.cs"
+mcs -nologo -out:"$out/SerialEventHost.exe" -r:System.Windows.Forms -r:System.Configuration "$root/stubs/SerialEventHost.cs"
 
 python3 "$root/stubs/device.py" "$port" &
 device=$!
