@@ -141,7 +141,7 @@ namespace DranoLor
             Char[] FlagType = new Char[]{'+',':',',','\r'};
             UInt32 ulFlagTypen = 4;
 
-            Byte[] szOneStrBuf = new Byte[1024];
+            Byte[] szOneStrBuf = new Byte[1025];
             UInt32 ulOneStrBufCount = 0;
 
             byte g_ucSingeStart = 0;
@@ -183,14 +183,17 @@ namespace DranoLor
            
 
 
-                // Characters beyond 1024 in one token are dropped, and the token is truncated.
-                if (ulOneStrBufCount < 1024)
+                // The buffer holds 1024 characters and the separator after them. Characters beyond
+                // 1024 in one token are dropped, and the token is truncated.
+                if (ulOneStrBufCount < 1025)
                 {
                     szOneStrBuf[ulOneStrBufCount++] = (Byte)acSendBuf[i];
             
                 }
 
-                if (0 == g_ucSingeStart)
+                // Once the token table is full, separators no longer split, and the rest of the
+                // line is dropped.
+                if ((0 == g_ucSingeStart) && (ppRetPtr.Length - 1 > ulRetCount))
                 {
                     for (UInt32 j = 0; j < ulFlagTypen; j++)
                     {
@@ -644,11 +647,12 @@ namespace DranoLor
 
         /// <summary>
         /// Clears the modified flag in the live table, not in the snapshot, for the parameter last
-        /// sent.
+        /// sent, once the device answers OK. A change the device answers with an error stays
+        /// modified.
         /// </summary>
         private void CB_UpdateOneCmdRet()
         {
-            if (g_ulUpdateOneIndex < ATPS_CHK_CNT)
+            if ((g_ulUpdateOneIndex < ATPS_CHK_CNT) && ("OK" == g_stAtpsFindDeal.GetLastChkStr()))
             {
                 g_astParamInfo[g_ulUpdateOneIndex].ucModFlag = 0;
                 g_OutMsg.DebugOut("Set Ok\r\n");

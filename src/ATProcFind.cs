@@ -156,11 +156,11 @@ namespace DranoLor
         private UInt32 ChkAllSubStr(Char[] acStr, Int32 len, ref UInt32 ulStartIndex)
         {
             UInt32 ulSourceStrIndex;
-            // The scan stops at ulChkStrCnt, not at ATPS_CHK_CNT. Slots are reused after
-            // DelChkStr, so markers in slots at or beyond the count are never tested.
+            // The scan stops at ulChkStrCnt, one past the highest slot in use. A slot freed by
+            // DelChkStr has length 0 and is passed over.
             for (ulSourceStrIndex = ulStartIndex; ulSourceStrIndex < ulChkStrCnt; ulSourceStrIndex++)
             {
-                if (aucChkLen[ulSourceStrIndex] > len)
+                if ((0 == aucChkLen[ulSourceStrIndex]) || (aucChkLen[ulSourceStrIndex] > len))
                 {
                     continue;
                 }
@@ -216,8 +216,8 @@ namespace DranoLor
 
             if (ATPS_CHK_CNT > ulChkStrIndex)
             {
-                // Setting the length to 0 frees the slot. ulChkStrCnt and ulSubRecvLenMax stay
-                // unchanged.
+                // Setting the length to 0 frees the slot, and AddChkStr fills it again first.
+                // ulChkStrCnt and ulSubRecvLenMax stay unchanged.
                 aucChkLen[ulChkStrIndex] = 0;
             }
 
@@ -270,7 +270,11 @@ namespace DranoLor
             aacChkStr[ulChkStrIndex] = new Char[len];
             Array.Copy(acChkStr, aacChkStr[ulChkStrIndex], len);
             aucChkLen[ulChkStrIndex] = (Byte)len;
-            ulChkStrCnt++;
+            // The count is one past the highest slot in use, so a reused slot does not raise it.
+            if (ulChkStrCnt <= ulChkStrIndex)
+            {
+                ulChkStrCnt = ulChkStrIndex + 1;
+            }
 
             // The sliding window keeps only as many chars as the longest registered marker, so the
             // longest marker sets its size.
@@ -338,9 +342,8 @@ namespace DranoLor
             szTemp += szChkStr;
             szTemp += ":";
 
-            // This builds the same "+NAME:" string and calls AddChkStr, so it registers the marker
-            // rather than removing it.
-            UInt32 ulIndex = AddChkStr(szTemp);
+            // The same "+NAME:" string that AddChkCmdStr registered is freed.
+            UInt32 ulIndex = DelChkStr(szTemp);
 
             if (ATPS_CHK_CNT > ulIndex)
             {
@@ -401,6 +404,14 @@ namespace DranoLor
         public void RegCallBackPhoto(callbackPlayPhoto cbPlayPhoto)
         {
             g_cbPlayPhoto = cbPlayPhoto;
+        }
+
+        /// <summary>
+        /// The marker matched last, as it was registered: "OK" once the final result OK is in.
+        /// </summary>
+        public String GetLastChkStr()
+        {
+            return aszChkStr[ulSubRecvIndex];
         }
 
         // 处理长文件
@@ -549,7 +560,11 @@ namespace DranoLor
                 }
                 else
                 {
+                    // A full buffer ends the capture, and an open quote with it, so matching goes
+                    // on.
                     ucRecvFlag = 0;
+                    ucSpecialFlag = 0;
+                    ucChkSubStrClose = 0;
                 }
             }
             else if (2 == ucRecvFlag)
@@ -618,7 +633,8 @@ namespace DranoLor
             }
 
 
-            if (0 == ucChkSubStrClose)	// 不是特殊
+            // With no marker registered the window has no room, and nothing can match.
+            if ((0 == ucChkSubStrClose) && (0 != ulSubRecvLenMax))	// 不是特殊
             {
                 // When the window is full, it shifts left by one so it always holds the last
                 // ulSubRecvLenMax chars.

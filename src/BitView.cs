@@ -27,6 +27,8 @@ namespace DranoLor
 
 
         private Byte g_ucValueType = 0;
+        // 1 while UpdateChecked sets the boxes, so their changes are not reported.
+        private Byte g_ucUpdateChecked = 0;
         private UpdateBitszValue g_funUpdateBitszValue;
         public String szText = "";
 
@@ -53,6 +55,8 @@ namespace DranoLor
             t = 0;
             w = 0;
             l = 0;
+
+            InitializeComponent();
 
             g_ulValue = ulValue;
             g_ucBitCnt = ucBitCnt;
@@ -120,8 +124,6 @@ namespace DranoLor
 
             this.Width = w + BIT_XOFFSET_MAX;
             this.Height = t + l;
-
-            InitializeComponent();
         }
 
         //Init
@@ -339,6 +341,7 @@ namespace DranoLor
 
             g_ulValue = ulValue;
 
+            g_ucUpdateChecked = 1;
             for (Byte i=0; i< g_ucBitCnt; i++)
             {
                 if (0 != (ulValue & ulStep))
@@ -352,6 +355,7 @@ namespace DranoLor
 
                 ulStep <<= 1;
             }
+            g_ucUpdateChecked = 0;
         }
 
         /// <summary>
@@ -387,11 +391,11 @@ namespace DranoLor
 
         /// <summary>
         /// With OK hidden, every tick reports at once. With OK shown, reporting waits for the
-        /// button.
+        /// button. A refresh through UpdateChecked reports nothing.
         /// </summary>
         private void checkBox_CheckedChanged(object sender, EventArgs e)
         {
-            if (!btOk.Visible)
+            if (!btOk.Visible && (0 == g_ucUpdateChecked))
             {
                 CallBack_WriteValue();
             }

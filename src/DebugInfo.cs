@@ -91,9 +91,12 @@ namespace DranoLor
         private void btClear_Click(object sender, EventArgs e)
         {
             // 强制置零
-            Array.Clear(g_aucBuf, 0, g_aucBuf.Length);
-            g_lOffset = 0;
-            g_lOldOffset = 0;
+            lock (g_aucBuf)
+            {
+                Array.Clear(g_aucBuf, 0, g_aucBuf.Length);
+                g_lOffset = 0;
+                g_lOldOffset = 0;
+            }
             for (int i = 0; i < 32; i++)
             {
                 g_larrCatchCnt[i] = 0;
@@ -116,35 +119,40 @@ namespace DranoLor
                 WriteMax = g_lMaxSize;
             }
 
-            if (WriteMax < g_lOffset)
+            // Bytes may come from the port's worker thread while the timer reads the buffer, so
+            // the buffer and its offsets are taken by one at a time.
+            lock (g_aucBuf)
             {
-                btClear_Click(null, null);
-            }
-
-            int lWriteFree = WriteMax - g_lOffset;
-
-            // On overflow, the oldest bytes are dropped by shifting the tail to the front, and
-            // g_lOldOffset is moved by the same amount so that unseen data stays unseen. Example:
-            // with 100 bytes free and 150 to write, the first 50 bytes are dropped.
-            if (lWriteFree < lLen)
-            {
-                // 重新拷贝
-                int lCopyOffset = lLen - lWriteFree;
-                Array.Copy(g_aucBuf, lCopyOffset, g_aucBuf, 0, g_lOffset - lCopyOffset);
-                g_lOffset -= lCopyOffset;
-
-                if (g_lOldOffset >= lCopyOffset)
+                if (WriteMax < g_lOffset)
                 {
-                    g_lOldOffset -= lCopyOffset;
+                    btClear_Click(null, null);
                 }
-                else
-                {
-                    g_lOldOffset = 0;
-                }
-            }
 
-            Array.Copy(arr, 0, g_aucBuf, g_lOffset, lLen);
-            g_lOffset += lLen;
+                int lWriteFree = WriteMax - g_lOffset;
+
+                // On overflow, the oldest bytes are dropped by shifting the tail to the front, and
+                // g_lOldOffset is moved by the same amount so that unseen data stays unseen.
+                // Example: with 100 bytes free and 150 to write, the first 50 bytes are dropped.
+                if (lWriteFree < lLen)
+                {
+                    // 重新拷贝
+                    int lCopyOffset = lLen - lWriteFree;
+                    Array.Copy(g_aucBuf, lCopyOffset, g_aucBuf, 0, g_lOffset - lCopyOffset);
+                    g_lOffset -= lCopyOffset;
+
+                    if (g_lOldOffset >= lCopyOffset)
+                    {
+                        g_lOldOffset -= lCopyOffset;
+                    }
+                    else
+                    {
+                        g_lOldOffset = 0;
+                    }
+                }
+
+                Array.Copy(arr, 0, g_aucBuf, g_lOffset, lLen);
+                g_lOffset += lLen;
+            }
 
             // Invoke blocks the calling thread until the UI thread has run the update. It requires
             // the form handle to exist.
@@ -320,35 +328,40 @@ namespace DranoLor
 
                 // 首先要先计算是哪一部分已经过期了。
 
-                if (g_lOldOffset == g_lOffset)
+                lock (g_aucBuf)
                 {
-                    // 采样 2个Debuf无变化不更新
-                    return;
-                }
+                    if (g_lOldOffset == g_lOffset)
+                    {
+                        // No new bytes, as after the hex box is toggled: only the whole text is
+                        // redrawn.
+                        CatchKeyWordChk2(ByteArrToString(ucType, g_aucBuf, 0, g_lOffset));
+                        return;
+                    }
 
-                // After a clear, the old offset can exceed the current one. Starting again from 0
-                // rescans the whole buffer.
-                if (g_lOldOffset > g_lOffset)
-                {
-                    g_lOldOffset = 0;
-                }
+                    // After a clear, the old offset can exceed the current one. Starting again from
+                    // 0 rescans the whole buffer.
+                    if (g_lOldOffset > g_lOffset)
+                    {
+                        g_lOldOffset = 0;
+                    }
 
 
-                // 先处理需要追加到底和监控的部分。
-                String offsetList;
+                    // 先处理需要追加到底和监控的部分。
+                    String offsetList;
                 
-                // 并在指定部分增加关键字不滚动
-                offsetList = ByteArrToString(ucType, g_aucBuf, g_lOldOffset, g_lOffset - g_lOldOffset);
+                    // 并在指定部分增加关键字不滚动
+                    offsetList = ByteArrToString(ucType, g_aucBuf, g_lOldOffset, g_lOffset - g_lOldOffset);
 
-                g_lOldOffset = g_lOffset;
+                    g_lOldOffset = g_lOffset;
 
-                // 目前是监控不滚动，都显示。
-                CatchKeyWordChk(offsetList);
+                    // 目前是监控不滚动，都显示。
+                    CatchKeyWordChk(offsetList);
 
-                // 然后处理其他部分不需要追加，而且需要移动到基点的部分
+                    // 然后处理其他部分不需要追加，而且需要移动到基点的部分
 
-                offsetList = ByteArrToString(ucType, g_aucBuf, 0, g_lOffset);
-                CatchKeyWordChk2(offsetList);
+                    offsetList = ByteArrToString(ucType, g_aucBuf, 0, g_lOffset);
+                    CatchKeyWordChk2(offsetList);
+                }
 
             }
         }
@@ -390,6 +403,7 @@ namespace DranoLor
             DebugExtForm frmDebug = new DebugExtForm(this);
 
             frmDebug.ShowDialog();
+            frmDebug.Dispose();
             UpdateCatchMode();
         }
 

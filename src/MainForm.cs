@@ -363,30 +363,34 @@ namespace DranoLor
             {
                 g_formDebugInfo.AddByteArr(arr, len);
             }
-            // Flush before copying: if this chunk would overrun the 1 MiB buffer, the buffer is
-            // written to a log file (only when auto-save is checked) and restarted, so Array.Copy
-            // never writes past DEBUG_BUFLEN_MAX. A single chunk larger than 1 MiB would still
-            // overrun.
-            if (DEBUG_BUFLEN_MAX < g_lSaveLen + len)
+            // The port's worker thread and the UI thread both come here, so the save buffer is
+            // taken by one at a time.
+            lock (g_aucSaveBuf)
             {
-                // The buffer is reset even when auto-save is off, so unsaved log data is simply
-                // dropped.
-                SaveLog();
-                g_lSaveLen = 0;
-            }
-            Array.Copy(arr, 0, g_aucSaveBuf, g_lSaveLen, len);
-            g_lSaveLen += len;
+                // Flush before copying: if this chunk would overrun the 1 MiB buffer, the buffer
+                // is written to a log file (only when auto-save is checked) and restarted, so
+                // Array.Copy never writes past DEBUG_BUFLEN_MAX. A single chunk larger than 1 MiB
+                // would still overrun.
+                if (DEBUG_BUFLEN_MAX < g_lSaveLen + len)
+                {
+                    // The buffer is reset even when auto-save is off, so unsaved log data is simply
+                    // dropped.
+                    SaveLog();
+                    g_lSaveLen = 0;
+                }
+                Array.Copy(arr, 0, g_aucSaveBuf, g_lSaveLen, len);
+                g_lSaveLen += len;
 
-            // Second limit is the user cap in KiB (default 100, or the box value when it was
-            // strictly between 20 and 10000 at port open). The test adds len again after it was
-            // already counted, so the flush fires one chunk early; e.g. cap 100 gives 102400
-            // bytes, and with 102000 saved plus a 500-byte chunk it flushes.
-            if (g_ulDebugMsgLen * 1024 < g_lSaveLen + len)
-            {
-                SaveLog();
-                g_lSaveLen = 0;
+                // Second limit is the user cap in KiB (default 100, or the box value when it was
+                // strictly between 20 and 10000 at port open); e.g. cap 100 gives 102400 bytes,
+                // and the buffer is flushed once it holds more.
+                if (g_ulDebugMsgLen * 1024 < g_lSaveLen)
+                {
+                    SaveLog();
+                    g_lSaveLen = 0;
+                }
+                g_ulUpdateDebufMsg++;
             }
-            g_ulUpdateDebufMsg++;
         }
 
         private void OutDebugMsg(string DebugMsgStr)

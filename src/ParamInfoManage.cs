@@ -43,8 +43,8 @@ namespace DranoLor
         CALLBACK_MODPARAM cbModParam;      //参数修改时通知接口
         public ParamInfo()
         {
-            // Always one slot, but that slot is null until filled. Loops that read
-            // astOtherCmd[j].szCmd without a null check throw on an unfilled entry.
+            // Always one slot, but that slot is null until filled, so loops over it check for
+            // null.
             ucOtherCmdCnt = 1;
             astOtherCmd = new ParamInfo_s[ucOtherCmdCnt];
             cbModParam = null;
@@ -65,9 +65,11 @@ namespace DranoLor
             switch (szShowType)
             {
                 case "":
+                case "BIT":
                 case "DEC":
                 case "HEX":
                 case "STRING":
+                case "TIMEPICKER":
                     szRetVal = szDefault;
                     break;
                 default:
@@ -174,7 +176,8 @@ namespace DranoLor
                 }
                 for (int j = 0; j < g_astParamInfo[i].ucOtherCmdCnt; j++)
                 {
-                    if (szCmd == g_astParamInfo[i].astOtherCmd[j].szCmd &&
+                    if (null != g_astParamInfo[i].astOtherCmd[j] &&
+                        szCmd == g_astParamInfo[i].astOtherCmd[j].szCmd &&
                         (ucSubId == g_astParamInfo[i].astOtherCmd[j].ucSubId) &&
                         (ucChn == g_astParamInfo[i].astOtherCmd[j].ucChn))
                     {
@@ -266,7 +269,7 @@ namespace DranoLor
                 {
                     for (int j = 0; j < g_astParamInfo[i].ucOtherCmdCnt; j++)
                     {
-                        // Null slots are skipped here, unlike in UpdateValue.
+                        // Null slots are skipped here, as in UpdateValue.
                         if (null != g_astParamInfo[i].astOtherCmd[j] && "" != g_astParamInfo[i].astOtherCmd[j].szCmd)
                         {
                             if (0 != g_astParamInfo[i].astOtherCmd[j].ucChn)

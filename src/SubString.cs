@@ -38,7 +38,7 @@ namespace DranoLor
             {
                 uint i, j;
                 uint ulIndex=0;
-                byte[] aucTmp = new byte[1024];
+                byte[] aucTmp = new byte[1025];
 
                 byte[] aucString=ParamConvert.GetByteBufFromStr(szString);
                 byte[] aucSplit = ParamConvert.GetByteBufFromStr(szSplit);
@@ -47,13 +47,15 @@ namespace DranoLor
                 g_ulSubCnt = 0;
                 for (i = 0; i < aucString.Length; i++)
                 {
-                    // Bytes after the first 1024 of a piece are dropped.
-                    if(1024>ulIndex)
+                    // The buffer holds 1024 bytes and the delimiter after them. Bytes after the
+                    // first 1024 of a piece are dropped.
+                    if(1025>ulIndex)
                     {
                         aucTmp[ulIndex++] = aucString[i];
                     }
 
-                    for (j = 0; j < aucSplit.Length; j++)
+                    // Once the last unit is reached, delimiters stay in its text.
+                    for (j = 0; (j < aucSplit.Length) && (SUBSTRING_CNT_MAX - 1 > g_ulSubCnt); j++)
                     {
                         if (aucString[i] == aucSplit[j])
                         {
@@ -75,14 +77,21 @@ namespace DranoLor
                             }
 
                             g_ulSubCnt++;
-                            // g_ulSubCnt counts the delimiters met. The unit it now points to
-                            // records that delimiter and starts with empty text.
+                            // g_ulSubCnt counts the delimiters that split. The unit it now points
+                            // to records that delimiter and starts with empty text.
                             g_astSubStringUnit[g_ulSubCnt].cSplit = (char)(aucString[i]);
                             g_astSubStringUnit[g_ulSubCnt].szSub = "";
                             ulIndex = 0;
                             break;
                         }
                     }
+                }
+
+                /*最后一个关键字之后的数据*/
+                if (0 != ulIndex)
+                {
+                    g_astSubStringUnit[g_ulSubCnt].szSub =
+                        ParamConvert.ByteArrToString(aucTmp, (1024 < ulIndex) ? 1024 : ulIndex);
                 }
             }
         }

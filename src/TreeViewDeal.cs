@@ -12,8 +12,8 @@ namespace DranoLor
     class TreeViewDeal
     {
 /// <summary>
-/// Slot i holds the control built for layout entry i; the first null slot ends the list when the
-/// panel is torn down.
+/// Slot i holds the control built for layout entry i; an entry of an unknown type leaves its slot
+/// null, so the teardown walks every slot.
 /// </summary>
 private object[] g_astTreeViewUnitParam = null;
 private ATProc g_stATProc;
@@ -520,13 +520,13 @@ private string[] g_aszUnitParamControlType;
                 }
 
                 int index;
-                // Old controls are disposed before new ones are built. Slots are nulled so the
-                // null-terminated scan stops at the first unused slot.
+                // Old controls are disposed before new ones are built, and their slots are nulled.
+                // Every slot is visited, as a null one may lie between built controls.
                 if (null != g_astTreeViewUnitParam)
                 {
-                    for (index = 0; null != g_astTreeViewUnitParam[index]; index++)
+                    for (index = 0; index < g_astTreeViewUnitParam.Length; index++)
                     {
-                        if (null != g_aszUnitParamControlType)
+                        if ((null != g_aszUnitParamControlType) && (null != g_astTreeViewUnitParam[index]))
                         {
                             if (null != g_aszUnitParamControlType[index])
                             {

@@ -19,13 +19,14 @@ namespace DranoLor
             g_XmlDoc = new XmlDocument();
         }
         /// <summary>
-        /// Appends to the same document every time. A second call on one instance adds another
-        /// declaration and root, which XmlDocument rejects.
+        /// Builds the document anew on every call, so one instance can save again, also after a
+        /// load.
         /// </summary>
         public void SaveAllParam(ref ParamInfo[] astParamInfo)
         {
             if (null == g_XmlDoc)
                 return;
+            g_XmlDoc.RemoveAll();
             XmlDeclaration xmldecl = g_XmlDoc.CreateXmlDeclaration("1.0", "gb2312", null);
             XmlElement root = g_XmlDoc.DocumentElement;
             g_XmlDoc.InsertBefore(xmldecl, root);
@@ -85,9 +86,11 @@ namespace DranoLor
                 return;
             XmlReaderSettings settings = new XmlReaderSettings();     //ignore the comment line  
             settings.IgnoreComments = true;
-            XmlReader reader = XmlReader.Create(g_szFilePath, settings);
-
-            g_XmlDoc.Load(reader);
+            // The reader is closed even when loading throws, so the file is not held open.
+            using (XmlReader reader = XmlReader.Create(g_szFilePath, settings))
+            {
+                g_XmlDoc.Load(reader);
+            }
             UInt32 ulCnt = 0;
             byte ucChn = 0;
             byte ucChnType = 0;
@@ -134,9 +137,9 @@ namespace DranoLor
                     {
                         if (null == astParamInfo[i])
                             break;
-                        // A node without a channel matches entries on any channel, so the first
-                        // entry with that command and sub ID takes the value.
-                        if (0 != ucChn)
+                        // A node without a channel matches only entries without one, as the export
+                        // writes chn for every channel entry.
+                        if ((0 != ucChn) || (0 != astParamInfo[i].ucChn))
                         {
                             if (ucChn != astParamInfo[i].ucChn)
                                 continue;

@@ -36,9 +36,11 @@ namespace DranoLor
             g_szFilePath = szFilepath;
             // A relative path resolves against the process working directory, which also applies
             // to every File attribute followed below.
-            XmlReader read = XmlReader.Create(szFilepath, readerSettings);//ReadXml
-            g_XmlDoc.Load(read);
-            read.Close();
+            // The reader is closed even when loading throws, so the file is not held open.
+            using (XmlReader read = XmlReader.Create(szFilepath, readerSettings))//ReadXml
+            {
+                g_XmlDoc.Load(read);
+            }
         }
         // 保存文件        
         public void InsertNode()
@@ -217,8 +219,8 @@ namespace DranoLor
         /// </summary>
         private void AddNewTVChildNode(Int32 layer, TreeNode stTreeNode, XmlElement layerxe)
         {
-            // j counts only inline Node entries and is the next free slot in astUnitParam; entries
-            // merged from a file do not advance it.
+            // j is the next slot in astUnitParam for an inline Node entry; slots already taken by
+            // entries merged from a file are passed over.
             Int32 j = 0;
             String szLayer = "layer" + layer.ToString();
             Int32 nCnt = 0;
@@ -347,13 +349,16 @@ namespace DranoLor
                             stLayerInfo.astUnitParam = astInfo;
                         }
 
+                        while ((NOTE_CNT_MAX > j) && (null != stLayerInfo.astUnitParam[j]))
+                        {
+                            j++;
+                        }
+
                         if (NOTE_CNT_MAX <= j)
                         {
                             continue;
                         }
 
-                        // An existing object in this slot is reused and overwritten in place
-                        // rather than replaced.
                         UnitParamInfo stInfo = stLayerInfo.astUnitParam[j];
                         if (null == stInfo)
                         {
@@ -496,10 +501,11 @@ namespace DranoLor
                         {
                             ustCnt = UInt16.Parse(xn3.InnerText);
                             // A value element before any name only resets the counter for the next
-                            // name; it does not assign a value.
+                            // name; after a name it sets that name's value and its text form.
                             if (0 < astInfo[ulTaskCnt].ucCnt)
                             {
                                 astInfo[ulTaskCnt].ausValue[astInfo[ulTaskCnt].ucCnt-1] = ustCnt;
+                                astInfo[ulTaskCnt].aszValue[astInfo[ulTaskCnt].ucCnt-1] = ustCnt.ToString();
                                 ustCnt++;
                             }
                         }

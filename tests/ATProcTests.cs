@@ -57,15 +57,19 @@ namespace DranoLor.Tests
             for (int i = 0; i < 30; i++)
             {
                 at.Time20msDeal();
-                if (5 == i || 10 == i)
+                if (5 == i)
                 {
                     Feed(at, "\r\nOK\r\n");
+                }
+                if (10 == i)
+                {
+                    Feed(at, "\r\nERROR\r\n");
                 }
             }
 
             Assert.Equal(new[] { "AT+A=1\r", "AT+B3=5\r" }, sent);
             Assert.Equal(0, a.ucModFlag);
-            Assert.Equal(0, b.ucModFlag);
+            Assert.Equal(1, b.ucModFlag);
             Assert.Equal(1, ro.ucModFlag);
             Assert.Equal((byte)0, (byte)Get(at, "g_ucUpdateCmdFlag"));
         }
@@ -77,6 +81,7 @@ namespace DranoLor.Tests
             port.ucChnType = 1;
             ParamInfo[] rows = { P("CMD", 0, 2, ""), P("CMD", 1, 2, ""), port };
             rows[0].ucModFlag = 1;
+            rows[0].astOtherCmd[0] = null;
             ATProc at = MakeATProc(rows);
 
             Feed(at, "+CMD2:5,\"a,b\"\r\n");
@@ -87,6 +92,46 @@ namespace DranoLor.Tests
             Assert.Equal(0, rows[0].ucModFlag);
             Assert.Equal("a,b", rows[1].szDefault);
             Assert.Equal("12:30", port.szDefault);
+
+            Feed(at, "+CMD2:" + new string('7', 1100) + new string(',', 200) + "\r\n");
+            Assert.Equal(new string('7', 1024), rows[0].szDefault);
+        }
+
+        [Fact]
+        public void FinderDropsRemovedMarkersAndKeepsMatching()
+        {
+            ParamInfo cmd = P("CMD", 0, 0, "");
+            ParamInfo x = P("X", 0, 0, "");
+            ATProc at = MakeATProc(cmd, x);
+            ATProcFind find = (ATProcFind)Get(at, "g_stAtpsFindDeal");
+
+            for (int i = 0; i < 1100; i++)
+            {
+                find.DelChkCmdStr("CMD");
+                find.AddChkCmdStr("CMD");
+            }
+            find.DelChkCmdStr("CMD");
+            Feed(at, "+CMD:5\r\n+X:6\r\n");
+            Assert.Equal("", cmd.szDefault);
+            Assert.Equal("6", x.szDefault);
+
+            Feed(at, "+X:" + new string('y', 2000) + "\"" + new string('y', 100) + "\r\n+X:7\r\n");
+            Assert.Equal("7", x.szDefault);
+
+            new ATProcFind(null, null).RecvByte('a');
+        }
+
+        [Fact]
+        public void SubStringKeepsEveryPieceUpToItsLimits()
+        {
+            SubString sub = new SubString("A," + new string('b', 1100) + ",C", ",");
+            Assert.Equal(2u, sub.g_ulSubCnt);
+            Assert.Equal(new string('b', 1024), sub.g_astSubStringUnit[1].szSub);
+            Assert.Equal("C", sub.g_astSubStringUnit[2].szSub);
+
+            sub = new SubString(new string(',', 200) + "x", ",");
+            Assert.Equal(127u, sub.g_ulSubCnt);
+            Assert.EndsWith(",x", sub.g_astSubStringUnit[127].szSub);
         }
 
         [Fact]

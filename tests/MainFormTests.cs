@@ -117,6 +117,10 @@ namespace DranoLor.Tests
             Show("!");
             Tick(dbg, 5);
             Assert.Equal(" 41 54 0D 0A 4F 4B 0D 0A 45 52 52 4F 52 21", rich.Text);
+
+            ((CheckBox)Get(dbg, "cbHEX")).Checked = false;
+            Tick(dbg, 5);
+            Assert.EndsWith("ERROR!", rich.Text);
         }
 
         [Fact]
@@ -126,7 +130,7 @@ namespace DranoLor.Tests
             {
                 Directory.Delete("Log", true);
             }
-            string szChunk = new string('x', 60 * 1024);
+            string szChunk = new string('x', 101 * 1024);
 
             ((CheckBox)C("DebugMsgAutoSaveFlag")).Checked = true;
             Show(szChunk);
@@ -176,7 +180,9 @@ namespace DranoLor.Tests
         {
             ParamInfo[] astParam = (ParamInfo[])Get(f, "g_astParamInfo");
             string szFile = Path.GetTempFileName();
-            new XmlDocParam(szFile).SaveAllParam(ref astParam);
+            XmlDocParam doc = new XmlDocParam(szFile);
+            doc.SaveAllParam(ref astParam);
+            doc.SaveAllParam(ref astParam);
             astParam[3].szDefault = "60000";
             astParam[29].szDefault = "1";
             for (int i = 0; null != astParam[i]; i++)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -46,6 +47,49 @@ namespace DranoLor.Tests
             Assert.Equal("0", stParamDeal.GetValue("ALARM", 2, 4));
             Assert.Equal("O", ParamConvert.GetEnumStrFormName(astEnum, "PARITY", "奇校验"));
             Assert.Equal("38400", ParamConvert.GetEnumStrFormName(astEnum, "BAUD", "38400"));
+        }
+
+        [Fact]
+        public void InlineNodesFollowLinkedOnesAndEnumValuesKeepTheirText()
+        {
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            string szTree = Path.GetTempFileName();
+            string szEnum = Path.GetTempFileName();
+            File.WriteAllText(szTree, "<TREEVIEW Text=\"T\"><Node File=\"StoreView.xml\"/><Node><cmd>RAIN</cmd></Node></TREEVIEW>");
+            File.WriteAllText(szEnum, "<ENUM><Enum><title>T</title><name>a</name><value>10</value><name>b</name></Enum></ENUM>");
+            TreeView tv = new TreeView();
+            EnumTemplate[] astEnum = null;
+
+            new XmlDocRead(szTree).ReadTreeViewCfg(tv);
+            new XmlDocRead(szEnum).ReadEnumTemplate(ref astEnum);
+
+            UnitParamInfo[] astUnit = ((LayerInfo)tv.Nodes[0].Tag).astUnitParam;
+            Assert.Equal("STORE", astUnit[0].szCmd);
+            Assert.Equal("RAIN", astUnit[1].szCmd);
+            Assert.Equal("10", ParamConvert.GetEnumStrFormName(astEnum, "T", "a"));
+            Assert.Equal("11", ParamConvert.GetEnumStrFormName(astEnum, "T", "b"));
+            File.Delete(szTree);
+            File.Delete(szEnum);
+        }
+
+        [Fact]
+        public void BitAndTimeValuesShowAsStoredAndABitRefreshReportsNothing()
+        {
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            EnumTemplate[] astEnum = null;
+            new XmlDocRead("EnumTemplate.xml").ReadEnumTemplate(ref astEnum);
+            ParamInfo di = P("DI", 0, 0, "5");
+            di.szShowType = "BIT";
+            ParamInfo time = P("RAINTIME", 0, 0, "2018-12-04 11:18:00");
+            time.szShowType = "TIMEPICKER";
+            Assert.Equal("5", di.ToString(astEnum));
+            Assert.Equal("2018-12-04 11:18:00", time.ToString(astEnum));
+
+            List<string> reported = new List<string>();
+            BitView bits = new BitView("DI", "2", 4, new string[32], (ucCnt, szValue) => reported.Add(szValue));
+            bits.UpdateChecked(5);
+            Assert.Empty(reported);
+            Assert.Equal(5u, bits.g_ulValue);
         }
 
         [Fact]
