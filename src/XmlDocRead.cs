@@ -359,11 +359,7 @@ namespace DranoLor
                             continue;
                         }
 
-                        UnitParamInfo stInfo = stLayerInfo.astUnitParam[j];
-                        if (null == stInfo)
-                        {
-                            stInfo = new UnitParamInfo();
-                        }
+                        UnitParamInfo stInfo = new UnitParamInfo();
 
                         ReadTVUnitParamInfo(xe, ref stInfo);
                         // The branch is only reached for Node elements, so the Width attribute
