@@ -437,7 +437,7 @@ namespace DranoLor
             }
         }
 
-        #region odm Disign
+        #region 组件设计器生成的代码
 
 	private System.ComponentModel.IContainer components = null;
 

@@ -18,7 +18,7 @@ namespace DranoLor
         /// These fields are static, so setting the sink, level or command flag on any instance
         /// affects all instances.
         /// </summary>
-        private static OutDebugMsg g_fOutDebufMsg = null;
+        private static OutDebugMsg g_fOutDebugMsg = null;
         private static byte g_ucOutCmdflag = 0;
         private static uint g_ulDbgLevel = 0;
 
@@ -32,7 +32,7 @@ namespace DranoLor
         /// </summary>
         public DebugMsgOut(OutDebugMsg fOut)
         {
-            g_fOutDebufMsg = fOut;
+            g_fOutDebugMsg = fOut;
         }
 
         public void SetOutCmd(byte ucFlag)
@@ -40,9 +40,9 @@ namespace DranoLor
             g_ucOutCmdflag = ucFlag;
         }
 
-        public void DbgSetLevel(uint ulDgbLevel)
+        public void DbgSetLevel(uint ulDbgLevel)
         {
-            g_ulDbgLevel = ulDgbLevel;
+            g_ulDbgLevel = ulDbgLevel;
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace DranoLor
         /// </summary>
         public void DebugOut(String format, params Object[] args)
         {
-            if (null == g_fOutDebufMsg)
+            if (null == g_fOutDebugMsg)
             {
                 return;
             }
@@ -72,11 +72,11 @@ namespace DranoLor
             }
             if (0 == args.Length)
             {
-                g_fOutDebufMsg(str);            
+                g_fOutDebugMsg(str);            
             }
             else
             {
-                g_fOutDebufMsg(String.Format(str, args));
+                g_fOutDebugMsg(String.Format(str, args));
             }
         }
 
@@ -109,7 +109,7 @@ namespace DranoLor
             {
                 return;
             }
-            if (null == g_fOutDebufMsg)
+            if (null == g_fOutDebugMsg)
             {
                 return;
             }
@@ -129,11 +129,11 @@ namespace DranoLor
             }
             if (0 == args.Length)
             {
-                g_fOutDebufMsg(str);            
+                g_fOutDebugMsg(str);            
             }
             else
             {
-                g_fOutDebufMsg(String.Format(str, args));
+                g_fOutDebugMsg(String.Format(str, args));
             }
         }
 

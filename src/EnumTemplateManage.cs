@@ -30,7 +30,7 @@ namespace DranoLor
         /// Returns the code for a label, or 0 when the table, type or label is not found, so 0
         /// cannot be told apart from a real code of 0.
         /// </summary>
-        public static UInt16 GetEnumIndexFormName(EnumTemplate [] aeEnumTemplate,String szEnumType,String szValue)
+        public static UInt16 GetEnumIndexFromName(EnumTemplate [] aeEnumTemplate,String szEnumType,String szValue)
         {
             if (null == aeEnumTemplate)
                 return 0;
@@ -61,7 +61,7 @@ namespace DranoLor
         /// <summary>
         /// Maps a label to its value text. Unknown type gives "未知枚举", an unknown label gives "".
         /// </summary>
-        public static String GetEnumStrFormName(EnumTemplate[] aeEnumTemplate, String szEnumType, String szName)
+        public static String GetEnumStrFromName(EnumTemplate[] aeEnumTemplate, String szEnumType, String szName)
         {
             if (null == aeEnumTemplate)
                 return "";
@@ -90,9 +90,9 @@ namespace DranoLor
         }
 
         /// <summary>
-        /// Reverse of GetEnumIndexFormName; when codes repeat, the first label wins.
+        /// Reverse of GetEnumIndexFromName; when codes repeat, the first label wins.
         /// </summary>
-        public static String GetEnumNameFormIndex(EnumTemplate[] aeEnumTemplate, String szEnumType, UInt16 index)
+        public static String GetEnumNameFromIndex(EnumTemplate[] aeEnumTemplate, String szEnumType, UInt16 index)
         {
             if (null == aeEnumTemplate)
                 return "";
@@ -117,9 +117,9 @@ namespace DranoLor
 
         /// <summary>
         /// Maps value text back to a label; pass-through and not-found rules are the same as
-        /// GetEnumStrFormName.
+        /// GetEnumStrFromName.
         /// </summary>
-        public static String GetEnumNameFormStr(EnumTemplate[] aeEnumTemplate, String szEnumType, String szValue)
+        public static String GetEnumNameFromStr(EnumTemplate[] aeEnumTemplate, String szEnumType, String szValue)
         {
             if (null == aeEnumTemplate)
                 return "";

@@ -15,7 +15,7 @@ namespace DranoLor
  
         private const int DEBUG_BUFLEN_MAX = 1024 * 1024;
         private UInt32 g_ulDebugMsgLen = 100;
-        private UInt32 g_ulUpdateDebufMsg = 0;
+        private UInt32 g_ulUpdateDebugMsg = 0;
         private int iDebugMsgHeight = 0;
 
 
@@ -154,7 +154,7 @@ namespace DranoLor
         }
         private void bClrDebugMsg_Click(object sender, EventArgs e)
         {
-            g_ulUpdateDebufMsg++;
+            g_ulUpdateDebugMsg++;
         }
         /// <summary>
         /// Linear scan of the param table, which is null-terminated and at most 1024 entries; only
@@ -389,7 +389,7 @@ namespace DranoLor
                     SaveLog();
                     g_lSaveLen = 0;
                 }
-                g_ulUpdateDebufMsg++;
+                g_ulUpdateDebugMsg++;
             }
         }
 
@@ -413,9 +413,9 @@ namespace DranoLor
                 g_ulTimeTickCnt = 0;
 
                 // This counter is only reset here; nothing else reads it.
-                if (0 != g_ulUpdateDebufMsg)
+                if (0 != g_ulUpdateDebugMsg)
                 {
-                    g_ulUpdateDebufMsg = 0;
+                    g_ulUpdateDebugMsg = 0;
                 }
 
                 lbNowTime.Text = System.DateTime.Now.ToString();

@@ -50,10 +50,10 @@ namespace DranoLor
             cbModParam = null;
 
         }
-        public void SetModParamCallBack(CALLBACK_MODPARAM cbEvenDeal)
+        public void SetModParamCallBack(CALLBACK_MODPARAM cbEventDeal)
         {
             //参数修改时处理回调
-            cbModParam = cbEvenDeal;
+            cbModParam = cbEventDeal;
         }
         /// <summary>
         /// Enum types show the label for the stored value; plain types show the raw value.
@@ -73,7 +73,7 @@ namespace DranoLor
                     szRetVal = szDefault;
                     break;
                 default:
-                    szRetVal = ParamConvert.GetEnumNameFormStr(aeEnumTemplate, szShowType, szDefault);
+                    szRetVal = ParamConvert.GetEnumNameFromStr(aeEnumTemplate, szShowType, szDefault);
                     break;
             }
             return szRetVal;
@@ -109,7 +109,7 @@ namespace DranoLor
                     break;
                 default:
                     // An unknown label yields "", which is then stored as the value.
-                    szChk = ParamConvert.GetEnumStrFormName(aeEnumTemplate, szShowType, szValue);
+                    szChk = ParamConvert.GetEnumStrFromName(aeEnumTemplate, szShowType, szValue);
                     break;
             }
 

@@ -10,7 +10,7 @@ namespace DranoLor
         /// null slot.
         /// </summary>
         const int PARAM_CNT_MAX = 4096;
-        const int NOTE_CNT_MAX = 256;        //文件内单页数据数量
+        const int NODE_CNT_MAX = 256;        //文件内单页数据数量
         XmlDocument g_XmlDoc;
         String g_szFilePath;
         public XmlDocParam(String szFilepath)

@@ -16,7 +16,7 @@ namespace DranoLor
         /// Capacity of a tree node's unit-parameter array; entries beyond this index are dropped,
         /// and merges stop at this bound.
         /// </summary>
-        private const Int32 NOTE_CNT_MAX = 256;
+        private const Int32 NODE_CNT_MAX = 256;
 
         XmlDocument g_XmlDoc;
         String g_szFilePath;
@@ -238,7 +238,7 @@ namespace DranoLor
                         XmlDocRead doc = new XmlDocRead(xe.GetAttribute("File"));
                         // The linked file's TREEVIEW root becomes a child of this node, and its
                         // layers continue to be numbered from the current depth.
-                        doc.ReadTVChileCfg(layer, stTreeNode);
+                        doc.ReadTVChildCfg(layer, stTreeNode);
                     }
                     else
                     {
@@ -270,7 +270,7 @@ namespace DranoLor
                     {
                         UnitParamInfo[] astInfo = null;
                         XmlDocRead doc = new XmlDocRead(xe.GetAttribute("File"));                        
-                        doc.ReadTVUnitCfg(ref astInfo, NOTE_CNT_MAX);
+                        doc.ReadTVUnitCfg(ref astInfo, NODE_CNT_MAX);
                         LayerInfo stLayerInfo = (LayerInfo)stTreeNode.Tag;
                         // The first linked Node file adopts the loaded array as it is; later files
                         // are appended after its first null slot.
@@ -283,7 +283,7 @@ namespace DranoLor
                             UnitParamInfo[] astParse = null;
                             astParse = stLayerInfo.astUnitParam;
                             Int32 i = 0;
-                            for (i = 0; i < NOTE_CNT_MAX; i++)
+                            for (i = 0; i < NODE_CNT_MAX; i++)
                             {
                                 if (null == astParse[i])
                                 {
@@ -292,9 +292,9 @@ namespace DranoLor
                             }
                             Int32 j1 = 0;
                             // Appends until either array ends or the first null in astInfo; with
-                            // fewer than NOTE_CNT_MAX free slots the remaining loaded entries are
+                            // fewer than NODE_CNT_MAX free slots the remaining loaded entries are
                             // dropped.
-                            for (; i < NOTE_CNT_MAX; i++)
+                            for (; i < NODE_CNT_MAX; i++)
                             {
                                 if (null == astInfo[j1])
                                 {
@@ -312,7 +312,7 @@ namespace DranoLor
                         {
                             UnitParamInfo[] astChn = null;
                             astChn = astInfo;
-                            for (Int32 k = 0; k < NOTE_CNT_MAX; k++)
+                            for (Int32 k = 0; k < NODE_CNT_MAX; k++)
                             {
                                 if (null == astChn[k])
                                 {
@@ -327,7 +327,7 @@ namespace DranoLor
                         {
                             UnitParamInfo[] astChn = null;
                             astChn = astInfo;
-                            for (Int32 k = 0; k < NOTE_CNT_MAX; k++)
+                            for (Int32 k = 0; k < NODE_CNT_MAX; k++)
                             {
                                 if (null == astChn[k])
                                 {
@@ -345,16 +345,16 @@ namespace DranoLor
                         {
                             // The array is created lazily so a node with no Node children keeps a
                             // null astUnitParam.
-                            astInfo = new UnitParamInfo[NOTE_CNT_MAX];
+                            astInfo = new UnitParamInfo[NODE_CNT_MAX];
                             stLayerInfo.astUnitParam = astInfo;
                         }
 
-                        while ((NOTE_CNT_MAX > j) && (null != stLayerInfo.astUnitParam[j]))
+                        while ((NODE_CNT_MAX > j) && (null != stLayerInfo.astUnitParam[j]))
                         {
                             j++;
                         }
 
-                        if (NOTE_CNT_MAX <= j)
+                        if (NODE_CNT_MAX <= j)
                         {
                             continue;
                         }
@@ -382,7 +382,7 @@ namespace DranoLor
         /// Reads a linked file's TREEVIEW root as one child of the given node; errors, including a
         /// missing TREEVIEW root, are reported by message box and the child is not added.
         /// </summary>
-        private void ReadTVChileCfg(Int32 layer, TreeNode stTreeNode)
+        private void ReadTVChildCfg(Int32 layer, TreeNode stTreeNode)
         {
             XmlNode MainSectionNode = g_XmlDoc.SelectSingleNode("TREEVIEW");  //找到文件节点
 

@@ -45,8 +45,8 @@ namespace DranoLor.Tests
             Assert.Equal("5000", stParamDeal.GetValue("CENTER", 2, 4));
             Assert.Equal(1, stParamDeal.GetParamInfo("CENTER").ucChnType);
             Assert.Equal("0", stParamDeal.GetValue("ALARM", 2, 4));
-            Assert.Equal("O", ParamConvert.GetEnumStrFormName(astEnum, "PARITY", "奇校验"));
-            Assert.Equal("38400", ParamConvert.GetEnumStrFormName(astEnum, "BAUD", "38400"));
+            Assert.Equal("O", ParamConvert.GetEnumStrFromName(astEnum, "PARITY", "奇校验"));
+            Assert.Equal("38400", ParamConvert.GetEnumStrFromName(astEnum, "BAUD", "38400"));
         }
 
         [Fact]
@@ -66,8 +66,8 @@ namespace DranoLor.Tests
             UnitParamInfo[] astUnit = ((LayerInfo)tv.Nodes[0].Tag).astUnitParam;
             Assert.Equal("STORE", astUnit[0].szCmd);
             Assert.Equal("RAIN", astUnit[1].szCmd);
-            Assert.Equal("10", ParamConvert.GetEnumStrFormName(astEnum, "T", "a"));
-            Assert.Equal("11", ParamConvert.GetEnumStrFormName(astEnum, "T", "b"));
+            Assert.Equal("10", ParamConvert.GetEnumStrFromName(astEnum, "T", "a"));
+            Assert.Equal("11", ParamConvert.GetEnumStrFromName(astEnum, "T", "b"));
             File.Delete(szTree);
             File.Delete(szEnum);
         }
