@@ -134,49 +134,49 @@ namespace DranoLor
             String szCMDRecv = ParamConvert.ByteArrToString(aucBuf, usLen);
             g_OutMsg.DbgLevel(3, "Recv Cmd:{0}\r\n", szCMDRecv);
 
-            String[] ppRetPtr = new String[128];
+            String[] aszRetStr = new String[128];
             Char[] cRetType = new Char[128];
             UInt32 ulRetCount = 0;
 
-            Char[] FlagType = new Char[]{'+',':',',','\r'};
+            Char[] acFlagType = new Char[]{'+',':',',','\r'};
             UInt32 ulFlagTypen = 4;
 
-            Byte[] szOneStrBuf = new Byte[1025];
+            Byte[] aucOneStrBuf = new Byte[1025];
             UInt32 ulOneStrBufCount = 0;
 
-            byte g_ucSingeStart = 0;
-            byte g_ucSingeStartMod = 0;
+            byte ucQuoteStart = 0;
+            byte ucQuoteStartMod = 0;
 
-            UInt32 g_ulSingeCharCnt = 0;
+            UInt32 ulQuoteCharCnt = 0;
             for (UInt16 i = 0; i < usLen; i++)
             {
                 // A quote toggles quoted mode. A quoted run longer than 128 characters ends quoted
                 // mode, so an unmatched quote cannot swallow the rest of the line.
                 if ('\"' == acSendBuf[i])
                 {
-                    if (0 == g_ucSingeStartMod )
+                    if (0 == ucQuoteStartMod )
                     {
-                        g_ucSingeStartMod = 1;
-                        g_ulSingeCharCnt = 0;
-                        g_ucSingeStart = 1;
+                        ucQuoteStartMod = 1;
+                        ulQuoteCharCnt = 0;
+                        ucQuoteStart = 1;
                     }
                     else
                     {
-                        g_ucSingeStartMod = 0;
-                        g_ulSingeCharCnt = 0;
-                        g_ucSingeStart = 0;
+                        ucQuoteStartMod = 0;
+                        ulQuoteCharCnt = 0;
+                        ucQuoteStart = 0;
                     }
                 }
                 else
                 {
-                    if (0 != g_ucSingeStartMod)
+                    if (0 != ucQuoteStartMod)
                     {
-                        g_ulSingeCharCnt++;
-                        if (128 <= g_ulSingeCharCnt)
+                        ulQuoteCharCnt++;
+                        if (128 <= ulQuoteCharCnt)
                         {
-                            g_ulSingeCharCnt = 0;
-                            g_ucSingeStartMod = 0;
-                            g_ucSingeStart = 0;
+                            ulQuoteCharCnt = 0;
+                            ucQuoteStartMod = 0;
+                            ucQuoteStart = 0;
                         }
                     }
                 }
@@ -187,17 +187,17 @@ namespace DranoLor
                 // 1024 in one token are dropped, and the token is truncated.
                 if (ulOneStrBufCount < 1025)
                 {
-                    szOneStrBuf[ulOneStrBufCount++] = (Byte)acSendBuf[i];
+                    aucOneStrBuf[ulOneStrBufCount++] = (Byte)acSendBuf[i];
             
                 }
 
                 // Once the token table is full, separators no longer split, and the rest of the
                 // line is dropped.
-                if ((0 == g_ucSingeStart) && (ppRetPtr.Length - 1 > ulRetCount))
+                if ((0 == ucQuoteStart) && (aszRetStr.Length - 1 > ulRetCount))
                 {
                     for (UInt32 j = 0; j < ulFlagTypen; j++)
                     {
-                        if (acSendBuf[i] == FlagType[j])
+                        if (acSendBuf[i] == acFlagType[j])
                         {
                             if (0 == ulRetCount)
                             {
@@ -209,17 +209,17 @@ namespace DranoLor
                             if (1 < ulOneStrBufCount)
                             {
                                 //string
-                                ppRetPtr[ulRetCount] = ParamConvert.ByteArrToString(szOneStrBuf, ulOneStrBufCount - 1);
+                                aszRetStr[ulRetCount] = ParamConvert.ByteArrToString(aucOneStrBuf, ulOneStrBufCount - 1);
                             }
                             else
                             {
-                                ppRetPtr[ulRetCount] = "";
+                                aszRetStr[ulRetCount] = "";
                             }
 
                             ulRetCount++;
                             //Create New
                             cRetType[ulRetCount] = acSendBuf[i];
-                            ppRetPtr[ulRetCount] = "";
+                            aszRetStr[ulRetCount] = "";
                             ulOneStrBufCount = 0;
                             break;
                         }
@@ -237,7 +237,7 @@ namespace DranoLor
                 //Debug Out
                 for (i = 0; i < ulRetCount; i++)
                 {
-                    g_OutMsg.DbgLevel(3, "SUB{0}:({1}){2}\r\n", i, cRetType[i], ppRetPtr[i]);
+                    g_OutMsg.DbgLevel(3, "SUB{0}:({1}){2}\r\n", i, cRetType[i], aszRetStr[i]);
                 }
 
                 // The command name is the first token opened by '+'. If there is none, token 0 is
@@ -256,22 +256,22 @@ namespace DranoLor
 
                 //执行该命令
                 Byte ucChn=0;
-                Byte ucTemp=0;
+                Byte ucSubId=0;
 
-                Byte[] pszStrBuf;
-                pszStrBuf = ParamConvert.GetByteBufFromStr(ppRetPtr[ulChkIndex]);
+                Byte[] aucStrBuf;
+                aucStrBuf = ParamConvert.GetByteBufFromStr(aszRetStr[ulChkIndex]);
                 String szCmdMake;
                 String szValue;
 
-                if ((0 != pszStrBuf.Length) && (48 <= pszStrBuf[pszStrBuf.Length - 1])
-                    && (57 >= pszStrBuf[pszStrBuf.Length - 1]))
+                if ((0 != aucStrBuf.Length) && (48 <= aucStrBuf[aucStrBuf.Length - 1])
+                    && (57 >= aucStrBuf[aucStrBuf.Length - 1]))
                 {
                     Int32 lCntTmp = 0;
                     // Counts trailing digits of the name as the channel number. Index 0 is never
                     // examined, so at least one leading character always stays in the name.
-                    for (i = pszStrBuf.Length - 1; 0 != i; i--)
+                    for (i = aucStrBuf.Length - 1; 0 != i; i--)
                     {
-                        if ((48 <= pszStrBuf[i]) && (57 >= pszStrBuf[i]))
+                        if ((48 <= aucStrBuf[i]) && (57 >= aucStrBuf[i]))
                         {
                             lCntTmp++;
                         }
@@ -283,13 +283,13 @@ namespace DranoLor
 
                     ucChn = 0;
                     // The channel accumulates in a byte, so values above 255 wrap.
-                    for (UInt32 ii = (UInt32)(i + 1); ii < pszStrBuf.Length; ii++)
+                    for (UInt32 ii = (UInt32)(i + 1); ii < aucStrBuf.Length; ii++)
                     {
                         ucChn *= 10;
-                        ucChn += (Byte)(pszStrBuf[ii] - 48);
+                        ucChn += (Byte)(aucStrBuf[ii] - 48);
                     }
 
-                    szCmdMake = ParamConvert.ByteArrToString(pszStrBuf, (UInt32)(i + 1));
+                    szCmdMake = ParamConvert.ByteArrToString(aucStrBuf, (UInt32)(i + 1));
 
                 }
                 else
@@ -298,21 +298,20 @@ namespace DranoLor
                     // is 1 carries its channel in the next token instead. Byte.Parse throws if
                     // that token is not a number from 0 to 255. In that case value numbering
                     // starts at 1 rather than 0.
-                    szCmdMake = ppRetPtr[ulChkIndex];
+                    szCmdMake = aszRetStr[ulChkIndex];
 
-                    //ChkPhotoCmd
-                    ParamInfo pstParamInfoTemp = g_stParamDeal.GetParamInfo(szCmdMake);
-                    if (null != pstParamInfoTemp)
+                    ParamInfo stParamInfo = g_stParamDeal.GetParamInfo(szCmdMake);
+                    if (null != stParamInfo)
                     {
-                        if (0 != pstParamInfoTemp.ucChnType)
+                        if (0 != stParamInfo.ucChnType)
                         {
-                            if (1 == pstParamInfoTemp.ucChnType)
+                            if (1 == stParamInfo.ucChnType)
                             {
                                 ulChkIndex++;
                                 //have port
-                                ucChn = Byte.Parse(ppRetPtr[ulChkIndex]);
+                                ucChn = Byte.Parse(aszRetStr[ulChkIndex]);
 
-                                ucTemp++;
+                                ucSubId++;
                             }
                         }
                     }
@@ -320,39 +319,39 @@ namespace DranoLor
                     
                 }
 
-                // Every token after the command (and channel) is a value, numbered by ucTemp in
+                // Every token after the command (and channel) is a value, numbered by ucSubId in
                 // order of arrival.
                 ulChkIndex++;
                 //parse Param
                 for (; ulChkIndex < ulRetCount; ulChkIndex++)
                 {
-                    if (0 != ppRetPtr[ulChkIndex].Length)
+                    if (0 != aszRetStr[ulChkIndex].Length)
                     {
                         // Only a token both starting and ending with a quote is unquoted. A lone
                         // quote is kept as it is.
-                        if ('\"' == ppRetPtr[ulChkIndex][0])
+                        if ('\"' == aszRetStr[ulChkIndex][0])
                         {
-                            if ('\"' == ppRetPtr[ulChkIndex][ppRetPtr[ulChkIndex].Length - 1])
+                            if ('\"' == aszRetStr[ulChkIndex][aszRetStr[ulChkIndex].Length - 1])
                             {
-                                pszStrBuf = ParamConvert.GetByteBufFromStr(ppRetPtr[ulChkIndex]);
+                                aucStrBuf = ParamConvert.GetByteBufFromStr(aszRetStr[ulChkIndex]);
 
-                                Byte[] pszStrBufNew = new Byte[pszStrBuf.Length - 2];
-                                for (int ii=0; ii<pszStrBufNew.Length; ii++)
+                                Byte[] aucStrBufNew = new Byte[aucStrBuf.Length - 2];
+                                for (int ii=0; ii<aucStrBufNew.Length; ii++)
                                 {
-                                    pszStrBufNew[ii] = pszStrBuf[ii+1];
+                                    aucStrBufNew[ii] = aucStrBuf[ii+1];
                                 }
                                
 
-                                szValue = ParamConvert.ByteArrToString(pszStrBufNew, (UInt32)pszStrBufNew.Length);
+                                szValue = ParamConvert.ByteArrToString(aucStrBufNew, (UInt32)aucStrBufNew.Length);
                             }
                             else
                             {
-                                szValue = ppRetPtr[ulChkIndex];
+                                szValue = aszRetStr[ulChkIndex];
                             }
                         }
                         else
                         {
-                            szValue = ppRetPtr[ulChkIndex];
+                            szValue = aszRetStr[ulChkIndex];
                         }
                     }
                     else
@@ -360,8 +359,8 @@ namespace DranoLor
                         szValue = "";
                     }
                     
-                    g_stParamDeal.UpdateValue(szCmdMake, ucTemp, ucChn, szValue);
-                    ucTemp++;
+                    g_stParamDeal.UpdateValue(szCmdMake, ucSubId, ucChn, szValue);
+                    ucSubId++;
                 }
                 
            

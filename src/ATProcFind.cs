@@ -85,14 +85,14 @@ namespace DranoLor
         // tagStr是目标字符串，
         // 是找到了字符串，两者相等，
         // 注意区分大小写。
-        private Byte ChkStr(Char[] acStr1, Char[] acStr2, Int32 len)
+        private Byte ChkStr(Char[] acSourceStr, Char[] acTagStr, Int32 len)
         {
-            if (acStr1.Length < len)
+            if (acSourceStr.Length < len)
             {
                 return 1;
             }
 
-            if (acStr2.Length < len)
+            if (acTagStr.Length < len)
             {
                 return 1;
             }
@@ -100,7 +100,7 @@ namespace DranoLor
             Int32 i;
             for (i = 0; i < len; i++)
             {
-                if (acStr1[i] != acStr2[i])
+                if (acSourceStr[i] != acTagStr[i])
                 {
                     break;
                 }
@@ -389,13 +389,13 @@ namespace DranoLor
         }
 
         // 简单的异或，求出校验
-        private Byte GetXor(Char[] aucSendData, UInt16 usLen)
+        private Byte GetXor(Char[] acSendData, UInt16 usLen)
         {
             UInt16 usIndex;
             Byte ucXor = 0;
             for (usIndex = 0; usIndex < usLen; usIndex++)
             {
-                ucXor ^= (Byte)aucSendData[usIndex];
+                ucXor ^= (Byte)acSendData[usIndex];
             }
 
             return ucXor;
@@ -418,7 +418,7 @@ namespace DranoLor
         private void DealFilePack(Byte[] aucBuf, UInt16 usLen)
         {
             UInt32 ulFileSize = 0;
-            UInt16 usPackNum = 0;
+            UInt16 usPackLen = 0;
             UInt16 usNowPackNum = 0;
 
             int i = 0;
@@ -444,9 +444,9 @@ namespace DranoLor
             usNowPackNum |= aucBuf[i++];
             usNowPackNum <<= 8;
             usNowPackNum |= aucBuf[i++];
-            usPackNum |= aucBuf[i++];
-            usPackNum <<= 8;
-            usPackNum |= aucBuf[i++];
+            usPackLen |= aucBuf[i++];
+            usPackLen <<= 8;
+            usPackLen |= aucBuf[i++];
 
             try
             {
@@ -457,8 +457,8 @@ namespace DranoLor
                     String szFile = String.Format("{0:D4}{1:D2}{2:D2}{3:D2}{4:D2}{5:D2}.jpg",
                         DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day,
                         DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second);
-                    String szDllPath = Environment.CurrentDirectory;
-                    String szFilePath = szDllPath + "\\Photo\\" + szFile;
+                    String szWorkPath = Environment.CurrentDirectory;
+                    String szFilePath = szWorkPath + "\\Photo\\" + szFile;
 
                     if (null != fs)
                     {
@@ -466,24 +466,24 @@ namespace DranoLor
                     }
                     fs = System.IO.File.Create(szFilePath);
                     g_szNowPhotoPath = szFilePath;
-                    usPackSize = usPackNum;
+                    usPackSize = usPackLen;
                 }
                 else if (ulFileSize > usNowPackNum)
                 {
                     // 写入文件的算法		
                     if (null != fs
                         && usPackSize <= ATPS_BUF_LEN - i
-                        && usPackNum <= usPackSize
-                        && usPackNum <= usLen - i)
+                        && usPackLen <= usPackSize
+                        && usPackLen <= usLen - i)
                     {
-                        Byte[] save_aucBuf = new Byte[ATPS_BUF_LEN];
+                        Byte[] aucSaveBuf = new Byte[ATPS_BUF_LEN];
                         // Data packets are numbered from 1, so packet n is written at
                         // (n-1)*packSize. Example: packet 3 with a 512-byte packet size goes to
                         // offset 1024.
                         Int32 usOffset = (usNowPackNum - 1) * usPackSize;
-                        Array.Copy(aucBuf, i, save_aucBuf, 0, usPackNum);
+                        Array.Copy(aucBuf, i, aucSaveBuf, 0, usPackLen);
                         fs.Seek(usOffset, System.IO.SeekOrigin.Begin);
-                        fs.Write(save_aucBuf, 0, usPackNum);
+                        fs.Write(aucSaveBuf, 0, usPackLen);
                     }
 
                 }

@@ -383,7 +383,7 @@ namespace DranoLor
             if (ulValue != g_ulValue)
             {
                 g_ulValue = ulValue;
-                tbInput_Leave(null, null);
+                BitView_Leave(null, null);
                 return(true);
             }
             return(false);
@@ -406,7 +406,7 @@ namespace DranoLor
         /// Reports the value in the form chosen by the constructor: as a number when the type is 0,
         /// otherwise as decimal text, which also refreshes szText.
         /// </summary>
-        private void tbInput_Leave(object sender, EventArgs e)
+        private void BitView_Leave(object sender, EventArgs e)
         {
             if (0 == g_ucValueType)
             {
@@ -433,7 +433,7 @@ namespace DranoLor
         {
             if (!CallBack_WriteValue())
             {
-                tbInput_Leave(null, null);
+                BitView_Leave(null, null);
             }
         }
 
@@ -476,7 +476,7 @@ namespace DranoLor
         this.Controls.Add(this.btOk);
         this.Name = "BitView";
         this.Size = new System.Drawing.Size(470, 167);
-        this.Leave += new System.EventHandler(this.tbInput_Leave);
+        this.Leave += new System.EventHandler(this.BitView_Leave);
         this.ResumeLayout(false);
 
     }

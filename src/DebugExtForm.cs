@@ -5,11 +5,11 @@ namespace DranoLor
 {
     public partial class DebugExtForm : Form
     {
-        private const int DEF_MAX_CNT = 5;      /*关键字捕获最大值*/
+        private const int CATCH_CNT_MAX = 5;      /*关键字捕获最大值*/
         private DebugInfo g_formDbinfo = null;/*调试信息结构*/
-        private TextBox[] tbCatchKeyWord = new TextBox[DEF_MAX_CNT];    /*捕捉关键字*/
-        private Label[] label = new Label[DEF_MAX_CNT];                 /*标识*/
-        private CheckBox[] cbCatch = new CheckBox[DEF_MAX_CNT];         /*是否捕捉*/
+        private TextBox[] tbCatchKeyWord = new TextBox[CATCH_CNT_MAX];    /*捕捉关键字*/
+        private Label[] lbKeyWord = new Label[CATCH_CNT_MAX];                 /*标识*/
+        private CheckBox[] cbCatch = new CheckBox[CATCH_CNT_MAX];         /*是否捕捉*/
 
         /*
             函数名:DebugExtForm       
@@ -33,9 +33,9 @@ namespace DranoLor
         public DebugExtForm(DebugInfo formDbinfo)
         {
             g_formDbinfo = null;    /*调试信息结构*/    
-            tbCatchKeyWord = new TextBox[DEF_MAX_CNT];    /*捕捉关键字*/
-            label = new Label[DEF_MAX_CNT];               /*标识*/
-            cbCatch = new CheckBox[DEF_MAX_CNT];          /*是否捕捉*/
+            tbCatchKeyWord = new TextBox[CATCH_CNT_MAX];    /*捕捉关键字*/
+            lbKeyWord = new Label[CATCH_CNT_MAX];               /*标识*/
+            cbCatch = new CheckBox[CATCH_CNT_MAX];          /*是否捕捉*/
             components = null;
 
             g_formDbinfo = formDbinfo;
@@ -48,14 +48,14 @@ namespace DranoLor
             // Builds five keyword rows 25 px apart. The y offsets centre the checkbox and label on
             // the 21 px text box. Row 2 puts the checkbox at 70, the label at 72 and the text box
             // at 68.
-            for (int ulLoop = 0; ulLoop < DEF_MAX_CNT; ulLoop++)
+            for (int ulLoop = 0; ulLoop < CATCH_CNT_MAX; ulLoop++)
             {
                 tbCatchKeyWord[ulLoop] = new TextBox();
-                label[ulLoop] = new Label();
+                lbKeyWord[ulLoop] = new Label();
                 cbCatch[ulLoop] = new CheckBox();
 
                 this.groupBox1.Controls.Add(tbCatchKeyWord[ulLoop]);
-                this.groupBox1.Controls.Add(label[ulLoop]);
+                this.groupBox1.Controls.Add(lbKeyWord[ulLoop]);
                 this.groupBox1.Controls.Add(cbCatch[ulLoop]);
 
 			    // 
@@ -68,12 +68,12 @@ namespace DranoLor
 			    // 
 			    // label
 			    // 
-			    this.label[ulLoop].AutoSize = true;
-                this.label[ulLoop].Location = new System.Drawing.Point(60, 22 + (unit*ulLoop));
-                this.label[ulLoop].Name = "label" + ulLoop;
-			    this.label[ulLoop].Size = new System.Drawing.Size(41, 12);
-			    this.label[ulLoop].TabIndex = 1;
-			    this.label[ulLoop].Text = "关键字";
+			    this.lbKeyWord[ulLoop].AutoSize = true;
+                this.lbKeyWord[ulLoop].Location = new System.Drawing.Point(60, 22 + (unit*ulLoop));
+                this.lbKeyWord[ulLoop].Name = "label" + ulLoop;
+			    this.lbKeyWord[ulLoop].Size = new System.Drawing.Size(41, 12);
+			    this.lbKeyWord[ulLoop].TabIndex = 1;
+			    this.lbKeyWord[ulLoop].Text = "关键字";
 			    // 
 			    // cbCatch
 			    // 
@@ -101,7 +101,7 @@ namespace DranoLor
         private void DebugExtForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             int ulLoop;
-            for (ulLoop = 0; ulLoop < DEF_MAX_CNT; ulLoop++)
+            for (ulLoop = 0; ulLoop < CATCH_CNT_MAX; ulLoop++)
             {
                 // An unchecked row keeps the keyword already stored in DebugInfo. Only checked
                 // rows copy their text.

@@ -112,23 +112,23 @@ namespace DranoLor
         public void AddByteArr(byte[] arr, int lLen)
         {
             // The writable space is capped at 256 KB or the buffer size, whichever is smaller.
-            int WriteMax = 256 * 1024;		// 256K
+            int lWriteMax = 256 * 1024;		// 256K
 
-            if (WriteMax > g_lMaxSize)
+            if (lWriteMax > g_lMaxSize)
             {
-                WriteMax = g_lMaxSize;
+                lWriteMax = g_lMaxSize;
             }
 
             // Bytes may come from the port's worker thread while the timer reads the buffer, so
             // the buffer and its offsets are taken by one at a time.
             lock (g_aucBuf)
             {
-                if (WriteMax < g_lOffset)
+                if (lWriteMax < g_lOffset)
                 {
                     btClear_Click(null, null);
                 }
 
-                int lWriteFree = WriteMax - g_lOffset;
+                int lWriteFree = lWriteMax - g_lOffset;
 
                 // On overflow, the oldest bytes are dropped by shifting the tail to the front, and
                 // g_lOldOffset is moved by the same amount so that unseen data stays unseen.
@@ -195,7 +195,7 @@ namespace DranoLor
             return szReturn;
         }
 
-        private void CatchKeyWordChk2(String str)
+        private void ShowDebugText(String str)
         {
             this.richtbDebug.Text = str;
             this.richtbDebug.SelectionStart = this.richtbDebug.Text.Length;
@@ -334,7 +334,7 @@ namespace DranoLor
                     {
                         // No new bytes, as after the hex box is toggled: only the whole text is
                         // redrawn.
-                        CatchKeyWordChk2(ByteArrToString(ucType, g_aucBuf, 0, g_lOffset));
+                        ShowDebugText(ByteArrToString(ucType, g_aucBuf, 0, g_lOffset));
                         return;
                     }
 
@@ -347,20 +347,20 @@ namespace DranoLor
 
 
                     // 先处理需要追加到底和监控的部分。
-                    String offsetList;
+                    String szText;
                 
                     // 并在指定部分增加关键字不滚动
-                    offsetList = ByteArrToString(ucType, g_aucBuf, g_lOldOffset, g_lOffset - g_lOldOffset);
+                    szText = ByteArrToString(ucType, g_aucBuf, g_lOldOffset, g_lOffset - g_lOldOffset);
 
                     g_lOldOffset = g_lOffset;
 
                     // 目前是监控不滚动，都显示。
-                    CatchKeyWordChk(offsetList);
+                    CatchKeyWordChk(szText);
 
                     // 然后处理其他部分不需要追加，而且需要移动到基点的部分
 
-                    offsetList = ByteArrToString(ucType, g_aucBuf, 0, g_lOffset);
-                    CatchKeyWordChk2(offsetList);
+                    szText = ByteArrToString(ucType, g_aucBuf, 0, g_lOffset);
+                    ShowDebugText(szText);
                 }
 
             }
@@ -429,7 +429,7 @@ namespace DranoLor
 
         private void DebugInfo_SizeChanged(object sender, EventArgs e)
         {
-            int iTabTmp = 35;
+            int iPaneTop = 35;
             // The width is forced to at least 650 in catch mode and at most 400 otherwise. The
             // main pane takes 60% of the width, and the alert pane gets the rest minus a 3-pixel
             // gap.
@@ -439,10 +439,10 @@ namespace DranoLor
                 {
                     this.Width = 650;
                 }
-                this.richtbDebug.Top = iTabTmp;
+                this.richtbDebug.Top = iPaneTop;
                 this.richtbDebug.Left = 0;
                 this.richtbDebug.Width = this.ClientSize.Width * 6 / 10;
-                this.richtbDebug.Height = this.ClientSize.Height - iTabTmp;
+                this.richtbDebug.Height = this.ClientSize.Height - iPaneTop;
 
                 this.tbSelectText.Top = this.richtbDebug.Top;
                 this.tbSelectText.Left = this.richtbDebug.Left + this.richtbDebug.Width + 3;
@@ -456,10 +456,10 @@ namespace DranoLor
                 {
                     this.Width = 400;
                 }
-                this.richtbDebug.Top = iTabTmp;
+                this.richtbDebug.Top = iPaneTop;
                 this.richtbDebug.Left = 0;
                 this.richtbDebug.Width = this.ClientSize.Width;
-                this.richtbDebug.Height = this.ClientSize.Height - iTabTmp;
+                this.richtbDebug.Height = this.ClientSize.Height - iPaneTop;
 
                 this.tbSelectText.Visible = false;
             }

@@ -242,7 +242,7 @@ namespace DranoLor
         /// Packs hex digit pairs into bytes, high nibble first, ignoring non-hex characters. "1A
         /// 2b" gives 1A 2B. A final unpaired digit is dropped.
         /// </summary>
-        public static  UInt32 GetHexBuf(byte[] szSendData, byte [] pSendBuf, int ulMaxLen)
+        public static  UInt32 GetHexBuf(byte[] aucSendData, byte [] pSendBuf, int ulMaxLen)
         {
             int i = 0;
             int ulLen = 0;
@@ -250,10 +250,10 @@ namespace DranoLor
             UInt32 ulCnt = 0;
             Byte ucTempVal = 0;
             Byte ucCalVal = 0;
-            ulLen = szSendData.Length;
+            ulLen = aucSendData.Length;
             for (i = 0; i < ulLen; i++)
             {
-                ucTempVal = ChkHexWord((char)szSendData[i]);
+                ucTempVal = ChkHexWord((char)aucSendData[i]);
                 if (0xFF == ucTempVal)
                     continue;
 
@@ -281,9 +281,9 @@ namespace DranoLor
         {
             // Non-ASCII text becomes multibyte GB2312 bytes; those are not hex digits, so they are
             // skipped.
-            Byte[] szConvData = Encoding.GetEncoding("GB2312").GetBytes(szSendData);
+            Byte[] aucConvData = Encoding.GetEncoding("GB2312").GetBytes(szSendData);
 
-            return GetHexBuf(szConvData,pSendBuf,ulMaxLen);
+            return GetHexBuf(aucConvData,pSendBuf,ulMaxLen);
         }
 
 
@@ -293,9 +293,9 @@ namespace DranoLor
         /// </summary>
         public static Byte[] GetByteBufFromStr(String szSendData)
         {
-            Byte[] szConvData = Encoding.GetEncoding("GB2312").GetBytes(szSendData);
-            Byte[] SendBuf = new byte[szConvData.Length];
-            UInt32 uiLen = ParamConvert.GetCharBuf(szConvData, (UInt32)szConvData.Length, SendBuf);
+            Byte[] aucConvData = Encoding.GetEncoding("GB2312").GetBytes(szSendData);
+            Byte[] SendBuf = new byte[aucConvData.Length];
+            UInt32 uiLen = ParamConvert.GetCharBuf(aucConvData, (UInt32)aucConvData.Length, SendBuf);
             Byte[] FormatSendBuf = new byte[uiLen];
             Array.Copy(SendBuf, 0, FormatSendBuf, 0, uiLen);
             return FormatSendBuf;

@@ -273,7 +273,7 @@ namespace DranoLor
             return true;
         }
 
-        public void Closecomm()
+        public void CloseComm()
         {
             if (true == comm.IsOpen)
             {
@@ -297,13 +297,13 @@ namespace DranoLor
             {
                 try
                 {
-                    UInt32 tmp = 0;
-                    tmp = UInt32.Parse(DebugMsgMaxLen.Text);
+                    UInt32 ulMaxLen = 0;
+                    ulMaxLen = UInt32.Parse(DebugMsgMaxLen.Text);
                     // Accepts only 21 to 9999 KiB; other or unparsable values keep the previous
                     // setting.
-                    if (20 < tmp && 10000 > tmp)
+                    if (20 < ulMaxLen && 10000 > ulMaxLen)
                     {
-                        g_ulDebugMsgLen = tmp;
+                        g_ulDebugMsgLen = ulMaxLen;
                     }
                 }
                 catch
@@ -327,7 +327,7 @@ namespace DranoLor
             {
                 // Cleared before closing so Com_SendBuf stops writing to the port straight away.
                 g_lComStart = 0;
-                Closecomm();
+                CloseComm();
                 ComOpen.Text = "打开";
                 ComPort.Enabled = true;
                 Baudrate.Enabled = true;
@@ -445,34 +445,34 @@ namespace DranoLor
 
         private void btSetTime_Click(object sender, EventArgs e)
         {
-            UInt16 tmp = 0;
+            UInt16 usIndex = 0;
            
           
             Byte[] aucBuf = new Byte[64];
             // Fields are packed as year-mod-100, month, day, hour, minute, second, weekday (Sunday
             // = 0). DateTime.Now is read separately for each field, so a tick across a second or
             // midnight boundary can mix two instants.
-            aucBuf[tmp++] = (byte)(System.DateTime.Now.Year % 100);
-            aucBuf[tmp++] = (byte)(System.DateTime.Now.Month);
-            aucBuf[tmp++] = (byte)(System.DateTime.Now.Day);
-            aucBuf[tmp++] = (byte)(System.DateTime.Now.Hour);
-            aucBuf[tmp++] = (byte)(System.DateTime.Now.Minute);
-            aucBuf[tmp++] = (byte)(System.DateTime.Now.Second);
-            aucBuf[tmp++] = (byte)(System.DateTime.Now.DayOfWeek);
+            aucBuf[usIndex++] = (byte)(System.DateTime.Now.Year % 100);
+            aucBuf[usIndex++] = (byte)(System.DateTime.Now.Month);
+            aucBuf[usIndex++] = (byte)(System.DateTime.Now.Day);
+            aucBuf[usIndex++] = (byte)(System.DateTime.Now.Hour);
+            aucBuf[usIndex++] = (byte)(System.DateTime.Now.Minute);
+            aucBuf[usIndex++] = (byte)(System.DateTime.Now.Second);
+            aucBuf[usIndex++] = (byte)(System.DateTime.Now.DayOfWeek);
 
-            string[] szValue = new string[1];
+            string[] aszValue = new string[1];
             // Example: 2018-12-04 11:18:00 on a Tuesday becomes "2018/12/04,11:18:00,2". The "20"
             // prefix assumes years 2000 to 2099.
-            szValue[0] = string.Format("20{0:D2}/{1:D2}/{2:D2},{3:D2}:{4:D2}:{5:D2},{6}",
+            aszValue[0] = string.Format("20{0:D2}/{1:D2}/{2:D2},{3:D2}:{4:D2}:{5:D2},{6}",
                                         aucBuf[0], aucBuf[1], aucBuf[2], aucBuf[3], aucBuf[4], aucBuf[5], aucBuf[6]);
 
-            // One update-select flag per value in szValue; 1 marks the single value as one to
+            // One update-select flag per value in aszValue; 1 marks the single value as one to
             // send.
-            Byte[] byUpSel=new Byte [1];
+            Byte[] aucUpSel=new Byte [1];
    
-            Array.Clear(byUpSel, 0, byUpSel.Length);
-            byUpSel[0] = 1;
-            g_stATProc.AT_SetCmdEx("EXCCLK", szValue, byUpSel, 1);
+            Array.Clear(aucUpSel, 0, aucUpSel.Length);
+            aucUpSel[0] = 1;
+            g_stATProc.AT_SetCmdEx("EXCCLK", aszValue, aucUpSel, 1);
         }
 
         private void btGetTime_Click(object sender, EventArgs e)
@@ -520,8 +520,8 @@ namespace DranoLor
                 {
                     string szPathName = saveFileDialog1.FileName;
 
-                    XmlDocParam read = new XmlDocParam(szPathName);
-                    read.SaveAllParam(ref g_astParamInfo);
+                    XmlDocParam write = new XmlDocParam(szPathName);
+                    write.SaveAllParam(ref g_astParamInfo);
                 }
                 catch (Exception ex)
                 {

@@ -673,16 +673,16 @@ private string[] g_aszUnitParamControlType;
                             if ("TABCONTROL" == astUnitParam[index].szTypeName)
                             {
                                 g_aszUnitParamControlType[index] = "TABCONTROL";
-                                TabControl tctt = new TabControl();
-                                tctt.Location = new Point(astUnitParam[index].x, astUnitParam[index].y);
-                                tctt.Name = astUnitParam[index].szText;
-                                tctt.SelectedIndex = 0;
-                                tctt.Size = new Size(astUnitParam[index].Width, astUnitParam[index].Height);
-                                tctt.TabIndex = 1;
-                                tctt.BackColor = SystemColors.Control;
+                                TabControl tc = new TabControl();
+                                tc.Location = new Point(astUnitParam[index].x, astUnitParam[index].y);
+                                tc.Name = astUnitParam[index].szText;
+                                tc.SelectedIndex = 0;
+                                tc.Size = new Size(astUnitParam[index].Width, astUnitParam[index].Height);
+                                tc.TabIndex = 1;
+                                tc.BackColor = SystemColors.Control;
 
 
-                                g_astTreeViewUnitParam[index] = tctt;
+                                g_astTreeViewUnitParam[index] = tc;
 
                                 if (0 == ConditionCheck(astUnitParam[index].ucChn, astUnitParam[index].szCondition))
                                 {
@@ -722,17 +722,17 @@ private string[] g_aszUnitParamControlType;
                             else if ("TABPAGE" == astUnitParam[index].szTypeName)
                             {
                                 g_aszUnitParamControlType[index] = "TABPAGE";
-                                TabPage tbct = new TabPage();
-                                tbct.Location = new Point(astUnitParam[index].x, astUnitParam[index].y);
-                                tbct.Name = astUnitParam[index].szText;
-                                tbct.Padding = new Padding(3);
-                                tbct.Size = new Size(astUnitParam[index].Width, astUnitParam[index].Height);
-                                tbct.TabIndex = 0;
-                                tbct.Text = astUnitParam[index].szText;
-                                tbct.UseVisualStyleBackColor = true;
-                                tbct.BackColor = SystemColors.Control;
+                                TabPage tp = new TabPage();
+                                tp.Location = new Point(astUnitParam[index].x, astUnitParam[index].y);
+                                tp.Name = astUnitParam[index].szText;
+                                tp.Padding = new Padding(3);
+                                tp.Size = new Size(astUnitParam[index].Width, astUnitParam[index].Height);
+                                tp.TabIndex = 0;
+                                tp.Text = astUnitParam[index].szText;
+                                tp.UseVisualStyleBackColor = true;
+                                tp.BackColor = SystemColors.Control;
 
-                                g_astTreeViewUnitParam[index] = tbct;
+                                g_astTreeViewUnitParam[index] = tp;
 
                                 if (0 == ConditionCheck(astUnitParam[index].ucChn, astUnitParam[index].szCondition))
                                 {
@@ -772,16 +772,16 @@ private string[] g_aszUnitParamControlType;
                             else if ("GROUP" == astUnitParam[index].szTypeName)
                             {
                                 g_aszUnitParamControlType[index] = "GROUP";
-                                GroupBox ptpt = new GroupBox();
-                                ptpt.Location = new Point(astUnitParam[index].x, astUnitParam[index].y);
-                                ptpt.Name = astUnitParam[index].szText;
-                                ptpt.Size = new Size(astUnitParam[index].Width, astUnitParam[index].Height);
-                                ptpt.TabIndex = 11;
-                                ptpt.TabStop = false;
-                                ptpt.Text = astUnitParam[index].szText;
-                                ptpt.BackColor = SystemColors.Control;
+                                GroupBox gb = new GroupBox();
+                                gb.Location = new Point(astUnitParam[index].x, astUnitParam[index].y);
+                                gb.Name = astUnitParam[index].szText;
+                                gb.Size = new Size(astUnitParam[index].Width, astUnitParam[index].Height);
+                                gb.TabIndex = 11;
+                                gb.TabStop = false;
+                                gb.Text = astUnitParam[index].szText;
+                                gb.BackColor = SystemColors.Control;
 
-                                g_astTreeViewUnitParam[index] = ptpt;
+                                g_astTreeViewUnitParam[index] = gb;
 
                                 if (0 == ConditionCheck(astUnitParam[index].ucChn, astUnitParam[index].szCondition))
                                 {

@@ -38,13 +38,13 @@ namespace DranoLor
 
         private byte g_ucViewType = 0;       //显示类型
 
-        public UnitParam(ref ParamInfo[] astParamInfo, EnumTemplate[] EnumTemplate, UnitParamInfo stUnitParamInfo, ATProc stATProc)
+        public UnitParam(ref ParamInfo[] astParamInfo, EnumTemplate[] astEnumTemplate, UnitParamInfo stUnitParamInfo, ATProc stATProc)
         {
             InitializeComponent();
 
             g_astParamInfo = astParamInfo;
             g_stUnitInfo = stUnitParamInfo;
-            g_astEnumTemplate = EnumTemplate;
+            g_astEnumTemplate = astEnumTemplate;
             g_stATProc = stATProc;
 
             /*从参数列表中找到对应的参数*/

@@ -30,8 +30,8 @@ namespace DranoLor
             XmlDeclaration xmldecl = g_XmlDoc.CreateXmlDeclaration("1.0", "gb2312", null);
             XmlElement root = g_XmlDoc.DocumentElement;
             g_XmlDoc.InsertBefore(xmldecl, root);
-            XmlElement aline = g_XmlDoc.CreateElement("PARAM");
-            g_XmlDoc.AppendChild(aline);
+            XmlElement xeParam = g_XmlDoc.CreateElement("PARAM");
+            g_XmlDoc.AppendChild(xeParam);
             for (int i = 0; i < PARAM_CNT_MAX; i++)
             {
                 if (null == astParamInfo[i])
@@ -66,7 +66,7 @@ namespace DranoLor
                 def.InnerText = astParamInfo[i].szDefault;
                 xe2.AppendChild(def);
 
-                aline.AppendChild(xe2);
+                xeParam.AppendChild(xe2);
 
             }
 
@@ -97,37 +97,37 @@ namespace DranoLor
             String szCmd = "";
             byte ucSubId = 0;
             String szParam = "";
-            // If the file has no PARAM root, mroot is null and the loop throws. The catch below
+            // If the file has no PARAM root, xnParam is null and the loop throws. The catch below
             // reports it in a message box instead.
-            XmlNode mroot = g_XmlDoc.SelectSingleNode("PARAM");
+            XmlNode xnParam = g_XmlDoc.SelectSingleNode("PARAM");
             try
             {
 
-                foreach (XmlNode expr in mroot.ChildNodes)
+                foreach (XmlNode xnNode in xnParam.ChildNodes)
                 {
-                    XmlElement element = (XmlElement)expr;
+                    XmlElement element = (XmlElement)xnNode;
 
                     // Only the channel is reset for each node; chntype, cmd, subid and default
                     // carry over from the previous node when an element is missing.
                     ucChn = 0;
-                    foreach (XmlNode exprItem in element.ChildNodes)
+                    foreach (XmlNode xnItem in element.ChildNodes)
                     {
-                        switch (exprItem.Name)
+                        switch (xnItem.Name)
                         {
                             case "chn":
-                                ucChn = Convert.ToByte(exprItem.InnerText);
+                                ucChn = Convert.ToByte(xnItem.InnerText);
                                 break;
                             case "chntype":
-                                ucChnType = Convert.ToByte(exprItem.InnerText);
+                                ucChnType = Convert.ToByte(xnItem.InnerText);
                                 break;
                             case "cmd":
-                                szCmd = exprItem.InnerText;
+                                szCmd = xnItem.InnerText;
                                 break;
                             case "subid":
-                                ucSubId = Convert.ToByte(exprItem.InnerText);
+                                ucSubId = Convert.ToByte(xnItem.InnerText);
                                 break;
                             case "default":
-                                szParam = exprItem.InnerText;
+                                szParam = xnItem.InnerText;
                                 break;
                         }
                     }

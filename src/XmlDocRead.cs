@@ -476,7 +476,7 @@ namespace DranoLor
                     astInfo[ulTaskCnt].ucCnt = 0;
                     // Values auto-increment from 0 unless overridden. For example name A, name B,
                     // value 10, name C gives A=0, B=10, C=11.
-                    UInt16 ustCnt = 0;
+                    UInt16 usCnt = 0;
                     foreach (XmlNode xn3 in xe2.ChildNodes)
                     {
                         if ("title" == xn3.Name)
@@ -486,23 +486,23 @@ namespace DranoLor
                         else if ("name" == xn3.Name)
                         {
                             astInfo[ulTaskCnt].aszName[astInfo[ulTaskCnt].ucCnt] = xn3.InnerText;
-                            astInfo[ulTaskCnt].ausValue[astInfo[ulTaskCnt].ucCnt] = ustCnt;
-                            astInfo[ulTaskCnt].aszValue[astInfo[ulTaskCnt].ucCnt] = ustCnt.ToString();
+                            astInfo[ulTaskCnt].ausValue[astInfo[ulTaskCnt].ucCnt] = usCnt;
+                            astInfo[ulTaskCnt].aszValue[astInfo[ulTaskCnt].ucCnt] = usCnt.ToString();
                             // ucCnt is a byte by its use here, but the arrays cap the count at 100
                             // first.
                             astInfo[ulTaskCnt].ucCnt++;
-                            ustCnt++;
+                            usCnt++;
                         }
                         else if ("value" == xn3.Name)
                         {
-                            ustCnt = UInt16.Parse(xn3.InnerText);
+                            usCnt = UInt16.Parse(xn3.InnerText);
                             // A value element before any name only resets the counter for the next
                             // name; after a name it sets that name's value and its text form.
                             if (0 < astInfo[ulTaskCnt].ucCnt)
                             {
-                                astInfo[ulTaskCnt].ausValue[astInfo[ulTaskCnt].ucCnt-1] = ustCnt;
-                                astInfo[ulTaskCnt].aszValue[astInfo[ulTaskCnt].ucCnt-1] = ustCnt.ToString();
-                                ustCnt++;
+                                astInfo[ulTaskCnt].ausValue[astInfo[ulTaskCnt].ucCnt-1] = usCnt;
+                                astInfo[ulTaskCnt].aszValue[astInfo[ulTaskCnt].ucCnt-1] = usCnt.ToString();
+                                usCnt++;
                             }
                         }
                         else if ("szvalue" == xn3.Name)
@@ -627,11 +627,11 @@ namespace DranoLor
                     XmlElement xe2 = (XmlElement)xn2;
                     if ("" != xe2.GetAttribute("File"))
                     {
-                        ParamInfo[] atm = null;
+                        ParamInfo[] astFileInfo = null;
                         XmlDocRead doc = new XmlDocRead(xe2.GetAttribute("File"));
                         // The sub-file gets its own full-size array, so each nested level
                         // allocates MaxCnt slots.
-                        doc.ReadUnitCfg(ref atm, MaxCnt);
+                        doc.ReadUnitCfg(ref astFileInfo, MaxCnt);
                         ParamInfo[] astParse = null;
                         astParse = astInfo;
                         Int32 i = 0;
@@ -645,22 +645,22 @@ namespace DranoLor
                         Int32 j = 0;
                         for (; i < MaxCnt; i++)
                         {
-                            if (null == atm[j])
+                            if (null == astFileInfo[j])
                             {
                                 break;
                             }
-                            astParse[i] = atm[j];
+                            astParse[i] = astFileInfo[j];
                             j++;
                         }
                         // Later inline entries continue after the merged block.
                         ulTaskCnt = i;
 
-                        // The override is applied to the objects in atm, which are the same
+                        // The override is applied to the objects in astFileInfo, which are the same
                         // objects just merged into astInfo.
                         if ("" != xe2.GetAttribute("Chn"))
                         {
                             ParamInfo[] astChn = null;
-                            astChn = atm;
+                            astChn = astFileInfo;
                             for (j = 0; j < MaxCnt; j++)
                             {
                                 if (null == astChn[j])
@@ -673,7 +673,7 @@ namespace DranoLor
                         if ("" != xe2.GetAttribute("OtherChn"))
                         {
                             ParamInfo[] astChn = null;
-                            astChn = atm;
+                            astChn = astFileInfo;
                             for (j = 0; j < MaxCnt; j++)
                             {
                                 if (null == astChn[j])

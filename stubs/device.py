@@ -114,8 +114,8 @@ def test_card(n):
     return head + info + data
 
 
-def frame(field, num, field2, data=b''):
-    payload = field.to_bytes(4, 'big') + num.to_bytes(2, 'big') + field2.to_bytes(2, 'big') + data
+def frame(size, num, length, data=b''):
+    payload = size.to_bytes(4, 'big') + num.to_bytes(2, 'big') + length.to_bytes(2, 'big') + data
     out = b'Uz\0' + len(payload).to_bytes(2, 'big') + b'\0' + payload
     xor = 0
     for b in out:
