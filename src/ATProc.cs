@@ -139,7 +139,6 @@ namespace DranoLor
             UInt32 ulRetCount = 0;
 
             Char[] acFlagType = new Char[]{'+',':',',','\r'};
-            UInt32 ulFlagTypen = 4;
 
             Byte[] aucOneStrBuf = new Byte[1025];
             UInt32 ulOneStrBufCount = 0;
@@ -195,7 +194,7 @@ namespace DranoLor
                 // line is dropped.
                 if ((0 == ucQuoteStart) && (aszRetStr.Length - 1 > ulRetCount))
                 {
-                    for (UInt32 j = 0; j < ulFlagTypen; j++)
+                    for (UInt32 j = 0; j < acFlagType.Length; j++)
                     {
                         if (acSendBuf[i] == acFlagType[j])
                         {

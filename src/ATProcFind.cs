@@ -167,7 +167,7 @@ namespace DranoLor
 
                 // Example: with len 10 and a 5-char marker, chars 5..9 of the window are compared
                 // with it.
-                if (0 == ChkStrEx(acStr, aacChkStr[ulSourceStrIndex], (Int32)(len - aucChkLen[ulSourceStrIndex]), aucChkLen[ulSourceStrIndex]))
+                if (0 == ChkStrEx(acStr, aacChkStr[ulSourceStrIndex], len - aucChkLen[ulSourceStrIndex], aucChkLen[ulSourceStrIndex]))
                 {
                     ulStartIndex = ulSourceStrIndex + 1;
                     return ulSourceStrIndex;
@@ -288,9 +288,7 @@ namespace DranoLor
 
         public void AddChkStrAndType(String szChkStr, Byte ATPS_CHKTYPE)
         {
-            String szTemp;
-            szTemp = szChkStr;
-            UInt32 ulIndex = AddChkStr(szTemp);
+            UInt32 ulIndex = AddChkStr(szChkStr);
 
             if (ATPS_CHK_CNT > ulIndex)
             {
@@ -321,10 +319,7 @@ namespace DranoLor
 
         public void AddChkOtherStr(String szChkStr)
         {
-            String szTemp;
-            szTemp = szChkStr;
-
-            UInt32 ulIndex = AddChkStr(szTemp);
+            UInt32 ulIndex = AddChkStr(szChkStr);
 
             if (ATPS_CHK_CNT > ulIndex)
             {
@@ -376,10 +371,7 @@ namespace DranoLor
         /// </summary>
         public void AddChkSeqStr(String szChkStr)
         {
-            String szTemp;
-            szTemp = szChkStr;
-
-            UInt32 ulIndex = AddChkStr(szTemp);
+            UInt32 ulIndex = AddChkStr(szChkStr);
 
             if (ATPS_CHK_CNT > ulIndex)
             {

@@ -232,10 +232,6 @@ namespace DranoLor
         {
             Int32 l, t, w, h;
 
-            // These locals hide the class constants of the same name inside this constructor.
-            Int32 BIT_XOFFSET_INIT = 4;
-            Int32 BIT_YOFFSET_INIT = 16;
-
             t = BIT_YOFFSET_INIT;
             h = BIT_YOFFSET_INIT;
             l = BIT_XOFFSET_INIT;

@@ -275,8 +275,7 @@ namespace DranoLor
 
             Encoding srcEncoding = Encoding.GetEncoding("gb2312");    //源编码格式      
             Encoding dstEncoding = Encoding.UTF8;                    //目标编码格式      
-            byte[] srcbytes = aucTransData;
-            byte[] dstbytes = Encoding.Convert(srcEncoding, dstEncoding, srcbytes);    //执行编码转换      
+            byte[] dstbytes = Encoding.Convert(srcEncoding, dstEncoding, aucTransData);    //执行编码转换      
 
             string outString = dstEncoding.GetString(dstbytes);
 

@@ -162,15 +162,13 @@ namespace DranoLor
         /// </summary>
         private void ClrParamMod(string szCmd, byte ucSubId)
         {
-            ParamInfo[] stParamInfo;
-            stParamInfo = g_astParamInfo;
             for (uint i = 0; i < 1024; i++)
             {
-                if (null == stParamInfo[i])
+                if (null == g_astParamInfo[i])
                     break;
-                if (szCmd == stParamInfo[i].szCmd && ucSubId == stParamInfo[i].ucSubId)
+                if (szCmd == g_astParamInfo[i].szCmd && ucSubId == g_astParamInfo[i].ucSubId)
                 {
-                    stParamInfo[i].ucModFlag = 0;
+                    g_astParamInfo[i].ucModFlag = 0;
                     break;
                 }
             }
@@ -180,15 +178,13 @@ namespace DranoLor
         /// </summary>
         private void SetParamVal(string szCmd, byte ucSubId, string szValue)
         {
-            ParamInfo[] stParamInfo;
-            stParamInfo = g_astParamInfo;
             for (uint i = 0; i < 1024; i++)
             {
-                if (null == stParamInfo[i])
+                if (null == g_astParamInfo[i])
                     break;
-                if (szCmd == stParamInfo[i].szCmd && ucSubId == stParamInfo[i].ucSubId)
+                if (szCmd == g_astParamInfo[i].szCmd && ucSubId == g_astParamInfo[i].ucSubId)
                 {
-                    stParamInfo[i].szDefault = szValue;
+                    g_astParamInfo[i].szDefault = szValue;
                     break;
                 }
             }

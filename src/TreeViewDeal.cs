@@ -839,10 +839,9 @@ private string[] g_aszUnitParamControlType;
         private void UpdateNodeName(TreeViewCancelEventArgs e, int index)
         {
 	        int i;
-            int nodeindex = index;
 
             // Throws if the child's Tag is not a LayerInfo.
-            String szGetNameFun = ((LayerInfo)e.Node.Nodes[nodeindex].Tag).szGetNameFun;
+            String szGetNameFun = ((LayerInfo)e.Node.Nodes[index].Tag).szGetNameFun;
             if (null == szGetNameFun)
             {
                 return;
@@ -877,10 +876,10 @@ private string[] g_aszUnitParamControlType;
                 // Throws on a non-numeric subId or one outside 0-255; nothing here catches it.
                 ucSubId = byte.Parse(asGetInfo[1]);
 
-                szValue = szValue + g_stParamDeal.GetValue(szParamName, ucSubId, (byte)(nodeindex + 1));
+                szValue = szValue + g_stParamDeal.GetValue(szParamName, ucSubId, (byte)(index + 1));
             }
 
-            e.Node.Nodes[nodeindex].Text = szValue;
+            e.Node.Nodes[index].Text = szValue;
         }
 
         /// <summary>

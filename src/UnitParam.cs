@@ -439,7 +439,7 @@ namespace DranoLor
                 aucTmp[i++] = (byte)(g_dtpStart.Value.Day & 0xff);
                 aucTmp[i++] = (byte)(g_dtpStart.Value.Hour & 0xff);
                 aucTmp[i++] = (byte)(g_dtpStart.Value.Minute & 0xff);
-                aucTmp[i++] = (byte)(0x00);
+                aucTmp[i++] = 0x00;
                 szValue = string.Format("20{0:D2}-{1:D2}-{2:D2} {3:D2}:{4:D2}:{5:D2}", 
                         aucTmp[0], aucTmp[1], aucTmp[2],
                         aucTmp[3], aucTmp[4], aucTmp[5]);

@@ -259,7 +259,7 @@ namespace DranoLor
 
                         // Children are built before the node is attached, so the subtree is
                         // complete when it enters the parent collection.
-                        AddNewTVChildNode((Int32)(layer + 1), tn2, (XmlElement)xe);
+                        AddNewTVChildNode(layer + 1, tn2, xe);
                         stTreeNode.Nodes.Add(tn2);
                         nCnt++;
                     }
@@ -280,12 +280,10 @@ namespace DranoLor
                         }
                         else
                         {
-                            UnitParamInfo[] astParse = null;
-                            astParse = stLayerInfo.astUnitParam;
                             Int32 i = 0;
                             for (i = 0; i < NODE_CNT_MAX; i++)
                             {
-                                if (null == astParse[i])
+                                if (null == stLayerInfo.astUnitParam[i])
                                 {
                                     break;
                                 }
@@ -300,7 +298,7 @@ namespace DranoLor
                                 {
                                     break;
                                 }
-                                astParse[i] = astInfo[j1];
+                                stLayerInfo.astUnitParam[i] = astInfo[j1];
                                 j1++;
                             }
 
@@ -310,30 +308,26 @@ namespace DranoLor
                         // the same objects.
                         if ("" != xe.GetAttribute("Chn"))
                         {
-                            UnitParamInfo[] astChn = null;
-                            astChn = astInfo;
                             for (Int32 k = 0; k < NODE_CNT_MAX; k++)
                             {
-                                if (null == astChn[k])
+                                if (null == astInfo[k])
                                 {
                                     break;
                                 }
                                 // The attribute is parsed again for each entry; a value outside
                                 // 0..255 throws on the first entry.
-                                astChn[k].ucChn = Byte.Parse(xe.GetAttribute("Chn"));
+                                astInfo[k].ucChn = Byte.Parse(xe.GetAttribute("Chn"));
                             }
                         }
                         if ("" != xe.GetAttribute("parent"))
                         {
-                            UnitParamInfo[] astChn = null;
-                            astChn = astInfo;
                             for (Int32 k = 0; k < NODE_CNT_MAX; k++)
                             {
-                                if (null == astChn[k])
+                                if (null == astInfo[k])
                                 {
                                     break;
                                 }
-                                astChn[k].szParent = xe.GetAttribute("parent");
+                                astInfo[k].szParent = xe.GetAttribute("parent");
                             }
                         }
                     }
@@ -632,12 +626,10 @@ namespace DranoLor
                         // The sub-file gets its own full-size array, so each nested level
                         // allocates MaxCnt slots.
                         doc.ReadUnitCfg(ref astFileInfo, MaxCnt);
-                        ParamInfo[] astParse = null;
-                        astParse = astInfo;
                         Int32 i = 0;
                         for (i = 0; i < MaxCnt; i++)
                         {
-                            if (null == astParse[i])
+                            if (null == astInfo[i])
                             {
                                 break;
                             }
@@ -649,7 +641,7 @@ namespace DranoLor
                             {
                                 break;
                             }
-                            astParse[i] = astFileInfo[j];
+                            astInfo[i] = astFileInfo[j];
                             j++;
                         }
                         // Later inline entries continue after the merged block.
@@ -659,28 +651,24 @@ namespace DranoLor
                         // objects just merged into astInfo.
                         if ("" != xe2.GetAttribute("Chn"))
                         {
-                            ParamInfo[] astChn = null;
-                            astChn = astFileInfo;
                             for (j = 0; j < MaxCnt; j++)
                             {
-                                if (null == astChn[j])
+                                if (null == astFileInfo[j])
                                 {
                                     break;
                                 }
-                                astChn[j].ucChn = Byte.Parse(xe2.GetAttribute("Chn"));
+                                astFileInfo[j].ucChn = Byte.Parse(xe2.GetAttribute("Chn"));
                             }
                         }
                         if ("" != xe2.GetAttribute("OtherChn"))
                         {
-                            ParamInfo[] astChn = null;
-                            astChn = astFileInfo;
                             for (j = 0; j < MaxCnt; j++)
                             {
-                                if (null == astChn[j])
+                                if (null == astFileInfo[j])
                                 {
                                     break;
                                 }
-                                astChn[j].astOtherCmd[0].ucChn = Byte.Parse(xe2.GetAttribute("OtherChn"));
+                                astFileInfo[j].astOtherCmd[0].ucChn = Byte.Parse(xe2.GetAttribute("OtherChn"));
                             }
                         }
                     }
