@@ -48,7 +48,7 @@ namespace DranoLor
             g_stAtpsFindDeal.AddChkRetStr("OK");
             g_stAtpsFindDeal.AddChkRetStr("ERR");
             g_stAtpsFindDeal.AddChkRetStr("ERROR");
-            g_stAtpsFindDeal.AddChkStrAndType("+ERR", 1);
+            g_stAtpsFindDeal.AddChkStrAndType("+ERR", ATProcFind.ATPS_CHKTYPE_RET);
 
             g_astParamInfo = astParamInfo;
 
@@ -132,7 +132,7 @@ namespace DranoLor
             }
 
             String szCMDRecv = ParamConvert.ByteArrToString(aucBuf, usLen);
-            g_OutMsg.DbgLevel(3, "Recv Cmd:{0}\r\n", szCMDRecv);
+            g_OutMsg.DbgLevel(DebugMsgOut.DBG_LEVEL_INFO, "Recv Cmd:{0}\r\n", szCMDRecv);
 
             String[] aszRetStr = new String[128];
             Char[] cRetType = new Char[128];
@@ -236,7 +236,7 @@ namespace DranoLor
                 //Debug Out
                 for (i = 0; i < ulRetCount; i++)
                 {
-                    g_OutMsg.DbgLevel(3, "SUB{0}:({1}){2}\r\n", i, cRetType[i], aszRetStr[i]);
+                    g_OutMsg.DbgLevel(DebugMsgOut.DBG_LEVEL_INFO, "SUB{0}:({1}){2}\r\n", i, cRetType[i], aszRetStr[i]);
                 }
 
                 // The command name is the first token opened by '+'. If there is none, token 0 is
@@ -420,7 +420,7 @@ namespace DranoLor
 
             Byte[] aucBufNew = ParamConvert.GetByteBufFromStr(szSend);
 
-            g_OutMsg.DbgLevel(3, szSend);
+            g_OutMsg.DbgLevel(DebugMsgOut.DBG_LEVEL_INFO, szSend);
 
             AT_Send(aucBufNew, (UInt16)(aucBufNew.Length));
 
@@ -448,7 +448,7 @@ namespace DranoLor
 
             Byte[] aucBufNew = ParamConvert.GetByteBufFromStr(szSend);
 
-            g_OutMsg.DbgLevel(3, szSend);
+            g_OutMsg.DbgLevel(DebugMsgOut.DBG_LEVEL_INFO, szSend);
 
             AT_Send(aucBufNew, (UInt16)(aucBufNew.Length));
 
@@ -473,7 +473,7 @@ namespace DranoLor
 
             Byte[] aucBufNew = ParamConvert.GetByteBufFromStr(szSend);
 
-            g_OutMsg.DbgLevel(3, szSend);
+            g_OutMsg.DbgLevel(DebugMsgOut.DBG_LEVEL_INFO, szSend);
 
             AT_Send(aucBufNew, (UInt16)(aucBufNew.Length));
 
@@ -543,7 +543,7 @@ namespace DranoLor
 
             Byte[] aucBufNew = ParamConvert.GetByteBufFromStr(szSend);
 
-            g_OutMsg.DbgLevel(3, szSend);
+            g_OutMsg.DbgLevel(DebugMsgOut.DBG_LEVEL_INFO, szSend);
 
             AT_Send(aucBufNew, (UInt16)(aucBufNew.Length));
 

@@ -83,7 +83,7 @@ namespace DranoLor
             /*获取视图类型*/
             if (null == g_stUnitParamInfo.szShowType)
             {
-                g_ucViewType = 0;
+                g_ucViewType = (byte)Param_View_Type.VIEW_TEXT;
             }
             else
             {

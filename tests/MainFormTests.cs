@@ -10,7 +10,7 @@ using static DranoLor.Tests.TestUtil;
 namespace DranoLor.Tests
 {
     /// <summary>
-    /// The jobs that start in MainForm, run on the window under Xvfb.
+    /// What a user starts in MainForm, run on the window under Xvfb.
     /// </summary>
     public class MainFormTests : IDisposable
     {
