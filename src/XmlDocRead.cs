@@ -182,7 +182,7 @@ namespace DranoLor
         /// </summary>
         public void ReadTVUnitCfg(ref UnitParamInfo[] astInfo, Int32 MaxCnt)
         {
-            UInt32 ulTaskCnt = 0;
+            UInt32 ulInfoCnt = 0;
             XmlNode MainSectionNode = g_XmlDoc.SelectSingleNode("UNITPARAM");  //找到文件节点
 
             //提示：由于XmlDocument类型是由XmlNode派生得来的，因此节点之间可以互相赋值 
@@ -194,13 +194,13 @@ namespace DranoLor
                 {
                     XmlElement xe2 = (XmlElement)xn2;
 
-                    astInfo[ulTaskCnt] = new UnitParamInfo();
-                    ReadTVUnitParamInfo(xe2, ref astInfo[ulTaskCnt]);
+                    astInfo[ulInfoCnt] = new UnitParamInfo();
+                    ReadTVUnitParamInfo(xe2, ref astInfo[ulInfoCnt]);
 
-                    ulTaskCnt++;
+                    ulInfoCnt++;
                     // Stops once MaxCnt entries are read, so extra elements are ignored instead of
                     // overrunning the array.
-                    if (MaxCnt <= ulTaskCnt)
+                    if (MaxCnt <= ulInfoCnt)
                     {
                         break;
                     }
@@ -453,7 +453,7 @@ namespace DranoLor
         /// </summary>
         public void ReadEnumTemplate(ref EnumTemplate[] astInfo)
         {
-            UInt32 ulTaskCnt = 0;
+            UInt32 ulInfoCnt = 0;
             XmlNode MainSectionNode = g_XmlDoc.SelectSingleNode("ENUM");  //找到文件节点
 
             astInfo = new EnumTemplate[255];
@@ -463,11 +463,11 @@ namespace DranoLor
                 foreach (XmlNode xn2 in MainSectionNode.ChildNodes)
                 {
                     XmlElement xe2 = (XmlElement)xn2;
-                    astInfo[ulTaskCnt] = new EnumTemplate();
-                    astInfo[ulTaskCnt].aszName = new String[100];
-                    astInfo[ulTaskCnt].ausValue = new UInt16[100];
-                    astInfo[ulTaskCnt].aszValue = new String[100];
-                    astInfo[ulTaskCnt].ucCnt = 0;
+                    astInfo[ulInfoCnt] = new EnumTemplate();
+                    astInfo[ulInfoCnt].aszName = new String[100];
+                    astInfo[ulInfoCnt].ausValue = new UInt16[100];
+                    astInfo[ulInfoCnt].aszValue = new String[100];
+                    astInfo[ulInfoCnt].ucCnt = 0;
                     // Values auto-increment from 0 unless overridden. For example name A, name B,
                     // value 10, name C gives A=0, B=10, C=11.
                     UInt16 usCnt = 0;
@@ -475,16 +475,16 @@ namespace DranoLor
                     {
                         if ("title" == xn3.Name)
                         {
-                            astInfo[ulTaskCnt].szInfo = xn3.InnerText;
+                            astInfo[ulInfoCnt].szInfo = xn3.InnerText;
                         }
                         else if ("name" == xn3.Name)
                         {
-                            astInfo[ulTaskCnt].aszName[astInfo[ulTaskCnt].ucCnt] = xn3.InnerText;
-                            astInfo[ulTaskCnt].ausValue[astInfo[ulTaskCnt].ucCnt] = usCnt;
-                            astInfo[ulTaskCnt].aszValue[astInfo[ulTaskCnt].ucCnt] = usCnt.ToString();
+                            astInfo[ulInfoCnt].aszName[astInfo[ulInfoCnt].ucCnt] = xn3.InnerText;
+                            astInfo[ulInfoCnt].ausValue[astInfo[ulInfoCnt].ucCnt] = usCnt;
+                            astInfo[ulInfoCnt].aszValue[astInfo[ulInfoCnt].ucCnt] = usCnt.ToString();
                             // ucCnt is a byte by its use here, but the arrays cap the count at 100
                             // first.
-                            astInfo[ulTaskCnt].ucCnt++;
+                            astInfo[ulInfoCnt].ucCnt++;
                             usCnt++;
                         }
                         else if ("value" == xn3.Name)
@@ -492,10 +492,10 @@ namespace DranoLor
                             usCnt = UInt16.Parse(xn3.InnerText);
                             // A value element before any name only resets the counter for the next
                             // name; after a name it sets that name's value and its text form.
-                            if (0 < astInfo[ulTaskCnt].ucCnt)
+                            if (0 < astInfo[ulInfoCnt].ucCnt)
                             {
-                                astInfo[ulTaskCnt].ausValue[astInfo[ulTaskCnt].ucCnt-1] = usCnt;
-                                astInfo[ulTaskCnt].aszValue[astInfo[ulTaskCnt].ucCnt-1] = usCnt.ToString();
+                                astInfo[ulInfoCnt].ausValue[astInfo[ulInfoCnt].ucCnt-1] = usCnt;
+                                astInfo[ulInfoCnt].aszValue[astInfo[ulInfoCnt].ucCnt-1] = usCnt.ToString();
                                 usCnt++;
                             }
                         }
@@ -504,15 +504,15 @@ namespace DranoLor
                             // A szvalue element only replaces the text form of the latest name; it
                             // has no guard, so before any name the index is -1 and the element
                             // throws.
-                            astInfo[ulTaskCnt].aszValue[astInfo[ulTaskCnt].ucCnt - 1] = xn3.InnerText;
+                            astInfo[ulInfoCnt].aszValue[astInfo[ulInfoCnt].ucCnt - 1] = xn3.InnerText;
                         }
                         else if ("type" == xn3.Name)
                         {
-                            astInfo[ulTaskCnt].ucType = Byte.Parse(xn3.InnerText);
+                            astInfo[ulInfoCnt].ucType = Byte.Parse(xn3.InnerText);
                         }
                     }
 
-                    ulTaskCnt++;
+                    ulInfoCnt++;
                 }
             }
             catch (System.Exception ex)
@@ -606,9 +606,9 @@ namespace DranoLor
         /// Reads PARAM entries into a new array of MaxCnt; an element with File recursively loads
         /// that file and appends its entries at the first null slot.
         /// </summary>
-        public void ReadUnitCfg(ref ParamInfo[] astInfo, Int32 MaxCnt)
+        public void ReadParamCfg(ref ParamInfo[] astInfo, Int32 MaxCnt)
         {
-            Int32 ulTaskCnt = 0;
+            Int32 ulInfoCnt = 0;
             XmlNode MainSectionNode = g_XmlDoc.SelectSingleNode("PARAM");  //找到文件节点
 
             //提示：由于XmlDocument类型是由XmlNode派生得来的，因此节点之间可以互相赋值 
@@ -625,7 +625,7 @@ namespace DranoLor
                         XmlDocRead doc = new XmlDocRead(xe2.GetAttribute("File"));
                         // The sub-file gets its own full-size array, so each nested level
                         // allocates MaxCnt slots.
-                        doc.ReadUnitCfg(ref astFileInfo, MaxCnt);
+                        doc.ReadParamCfg(ref astFileInfo, MaxCnt);
                         Int32 i = 0;
                         for (i = 0; i < MaxCnt; i++)
                         {
@@ -645,7 +645,7 @@ namespace DranoLor
                             j++;
                         }
                         // Later inline entries continue after the merged block.
-                        ulTaskCnt = i;
+                        ulInfoCnt = i;
 
                         // The override is applied to the objects in astFileInfo, which are the same
                         // objects just merged into astInfo.
@@ -674,21 +674,21 @@ namespace DranoLor
                     }
                     else
                     {
-                        astInfo[ulTaskCnt] = new ParamInfo();
-                        astInfo[ulTaskCnt].aszBitInfo = new String[32];
-                        astInfo[ulTaskCnt].ucBitCnt = 0;
-                        astInfo[ulTaskCnt].ucChn = 0;
-                        astInfo[ulTaskCnt].szShowType = "STRING";
+                        astInfo[ulInfoCnt] = new ParamInfo();
+                        astInfo[ulInfoCnt].aszBitInfo = new String[32];
+                        astInfo[ulInfoCnt].ucBitCnt = 0;
+                        astInfo[ulInfoCnt].ucChn = 0;
+                        astInfo[ulInfoCnt].szShowType = "STRING";
                         // The indexing assumes the ParamInfo constructor allocates astOtherCmd
                         // with at least one slot.
-                        astInfo[ulTaskCnt].astOtherCmd[0] = new ParamInfo_s();
-                        astInfo[ulTaskCnt].astOtherCmd[0].szCmd = "";
-                        astInfo[ulTaskCnt].astOtherCmd[0].ucChn = 0;
+                        astInfo[ulInfoCnt].astOtherCmd[0] = new ParamInfo_s();
+                        astInfo[ulInfoCnt].astOtherCmd[0].szCmd = "";
+                        astInfo[ulInfoCnt].astOtherCmd[0].ucChn = 0;
                         foreach (XmlNode xn3 in xe2.ChildNodes)
                         {
-                            ReadNodeParam(xn3, ref astInfo[ulTaskCnt]);
+                            ReadNodeParam(xn3, ref astInfo[ulInfoCnt]);
                         }
-                        ulTaskCnt++;
+                        ulInfoCnt++;
                     }
                 }
             }
@@ -703,7 +703,7 @@ namespace DranoLor
         /// </summary>
         public void ReadAllParam(ref ParamInfo[] astParamInfo)
         {
-            ReadUnitCfg(ref astParamInfo, 2046);
+            ReadParamCfg(ref astParamInfo, 2046);
         }
     }
 }

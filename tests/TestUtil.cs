@@ -110,7 +110,7 @@ namespace DranoLor.Tests
         }
 
         /// <summary>
-        /// One table entry as XmlDocRead.ReadUnitCfg makes it.
+        /// One table entry as XmlDocRead.ReadParamCfg makes it.
         /// </summary>
         public static ParamInfo P(string szCmd, byte ucSubId, byte ucChn, string szDefault)
         {
