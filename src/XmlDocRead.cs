@@ -334,13 +334,11 @@ namespace DranoLor
                     else
                     {
                         LayerInfo stLayerInfo = (LayerInfo)stTreeNode.Tag;
-                        UnitParamInfo[] astInfo = null;
                         if (null == stLayerInfo.astUnitParam)
                         {
                             // The array is created lazily so a node with no Node children keeps a
                             // null astUnitParam.
-                            astInfo = new UnitParamInfo[NODE_CNT_MAX];
-                            stLayerInfo.astUnitParam = astInfo;
+                            stLayerInfo.astUnitParam = new UnitParamInfo[NODE_CNT_MAX];
                         }
 
                         while ((NODE_CNT_MAX > j) && (null != stLayerInfo.astUnitParam[j]))
